@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+
+
+namespace AdvancedSchedulePro
+{
+	[Serializable]
+	public class FSWipeFilesAction : ActionBase
+	{	
+		public FSWipeFilesAction()
+		{
+			Init();
+		}
+		public override void Init()
+		{
+			// pre start request - files and folders could be deleted at any time
+			_actionPreStartRequest = SimpleActionPreStartRequest.Instance;
+		}
+		public override bool Execute()
+		{
+			bool result = false;
+
+			try
+			{
+				// Files get a single overwrite pass. A missing folder or a similar exception ends
+				// the loop and skips every remaining entry.
+				foreach ( WipeEntry entry in this.Task.WipeInfo.WipeEntries )
+				{
+					if ( entry.FileSystemEntryType == FileSystemEntryType.FILE )
+					{
+						Wipe.WipeFile( entry.Path, 1 );
+					}
+					else
+					if ( entry.FileSystemEntryType == FileSystemEntryType.FOLDER )
+					{
+						WipeFolder( entry.Path );
+					}
+				}
+			}
+			catch{}
+
+			return result;
+		}
+
+		/// <summary>
+		/// Depth-first: files in this folder are wiped, then subfolders, then the emptied tree is
+		/// removed. Anything left behind is taken by the recursive Directory.Delete, whose failures
+		/// are swallowed.
+		/// </summary>
+		private void WipeFolder( string dirPath )
+		{
+			string[] files = Directory.GetFiles( dirPath );
+			foreach( string filePath in files )
+			{
+				Wipe.WipeFile( filePath, 1 );
+			}
+			string[] dirs = Directory.GetDirectories( dirPath );
+			foreach( string dirP in dirs )
+			{
+				WipeFolder( dirP );
+			}
+			try
+			{	
+				Directory.Delete( dirPath, true );
+			}
+			catch{}
+		}
+	}
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace AdvancedSchedulePro
+{
+[Serializable]
+public class GH_CompactDatabasesAction : ActionBase
+{
+	public GH_CompactDatabasesAction() : base()
+	{
+		Init();
+	}
+
+	#region ActionBase Members
+
+	public override void Init()
+	{
+		_actionPreStartRequest = GHActionPreStartRequest.Instance;
+	}
+	public override bool Execute()
+	{
+		bool retVal = false;
+		try
+		{
+			List<string> dbsToDel = new List<string>();
+			dbsToDel.Add("Archived History");
+			dbsToDel.Add("Cookies");
+			dbsToDel.Add("Extension Cookies");
+			dbsToDel.Add("Favicons");
+			dbsToDel.Add("History");
+			dbsToDel.Add("Login Data");
+			dbsToDel.Add("Network Action Predictor");
+			dbsToDel.Add("QuotaManager");
+			dbsToDel.Add("Shortcuts");
+			dbsToDel.Add("Top Sites");
+			dbsToDel.Add("Web Data");
+			// Only the Default profile folder is touched.
+			string userDataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), @"Google\Chrome\User Data\Default");
+			string dbFile;
+			foreach (string name in dbsToDel)
+			{
+				// Each database has its own try, so a missing or locked file does not stop the
+				// rest. Execute still returns true even if every one fails.
+				try
+				{
+					dbFile = Path.Combine(userDataFolder, name);
+					CommonUtils.CompressGHDatabase(dbFile);
+				}
+				catch
+				{
+				}
+			}
+
+			retVal = true;
+		}
+		catch
+		{
+		}
+		return retVal;
+	}
+	#endregion
+}
+}
