@@ -7,6 +7,7 @@ using AdvancedSchedulePro.Properties;
 using System.Threading;
 using System.Globalization;
 using System.IO;
+using Utils = AdvancedSchedulePro;
 
 namespace AdvancedSchedulePro
 {
@@ -347,7 +348,7 @@ namespace AdvancedSchedulePro
                 {
                     byte[] storedData = File.ReadAllBytes(destinationFile);
 
-                    StoreObject storeObject = (StoreObject)AdvancedSchedulePro.Utils.SerializationUtils.Deserialize(storedData);
+                    StoreObject storeObject = (StoreObject)Utils.SerializationUtils.Deserialize(storedData);
 
 
                     foreach (Task t in storeObject.Tasks)

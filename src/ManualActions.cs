@@ -11,6 +11,7 @@ using System.Text;
 using System.Timers;
 using System.Drawing;
 using System.Data;
+using System.Runtime.Serialization;
 
 
 namespace AdvancedSchedulePro
@@ -58,6 +59,16 @@ namespace AdvancedSchedulePro
         }
 
         public abstract void Init();
+
+        /// <summary>
+        /// The pre-start request and the warning flag are not serialized, so an action read back
+        /// from a file gets them again here.
+        /// </summary>
+        [OnDeserialized]
+        private void OnDeserialized(StreamingContext context)
+        {
+            Init();
+        }
 
         public abstract bool Execute();
 

@@ -12,6 +12,12 @@ WindowsMediaPlayer _wplayer;
 SoundPlayer simpleSound;
 
 public event EventHandler PlayEnded;
+public MusicPlayer()
+{
+	simpleSound = new SoundPlayer();
+	_wplayer = new WindowsMediaPlayer();
+	_wplayer.PlayStateChange += MP3_PlayStateChange;
+}
 public void Play(string fileName)
 {
 	// The extension match is case-sensitive, so ".WAV" or any other type plays nothing.

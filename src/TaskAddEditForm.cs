@@ -355,7 +355,7 @@ namespace AdvancedSchedulePro
             // interval schedules. Clearing LastExecutionDate turns off the 90-second repeat guard.
             Task.ActivationDate = DateTime.Now;
             Task.LastExecutionDate = null;
-            Task.TaskExecutionStep = Task.IsActive ? TaskExecutionStep.WAIT_FOR_EXECUTION : TaskExecutionStep.NOT_ACTIVE;
+            Task.TaskExecutionStep = Task.IsActive ? TaskExecutionStep.Awaiting : TaskExecutionStep.Default;
             // Each action must point back to the Task, since TimeChecker and the actions read task
             // data through it.
             Task.Actions.ForEach(a => a.Task = Task);

@@ -30,7 +30,7 @@ namespace AdvancedSchedulePro
             bool isAlreadyExecuted = task.LastExecutionDate != null && DateTime.Now.Subtract(task.LastExecutionDate.Value).TotalSeconds <= MIN_SECONDS_BETWEEN;
             if (task.IsActive)
             {
-                if (task.ScheduleMode == ScheduleMode.AFTER_SOME_TIME)
+                if (task.ScheduleMode == ScheduleMode.AFTER_TIME_EXPIRES)
                 {
                     if (isAlreadyExecuted)
                     {

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace AdvancedSchedulePro
@@ -5,6 +6,7 @@ namespace AdvancedSchedulePro
     /// <summary>
     /// Wipe settings held by a task: listed entries, whole drives, and a pass count.
     /// </summary>
+    [Serializable]
     public class WipeInfo
     {
         #region Public properties
@@ -18,6 +20,7 @@ namespace AdvancedSchedulePro
 
     #region WipeEntry class
 
+    [Serializable]
     public class WipeEntry
     {
         #region Public properties
