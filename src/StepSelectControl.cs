@@ -244,6 +244,79 @@ namespace AdvancedSchedulePro
 			tnode.Nodes.Add("Alarm Clock, Reminder").Tag = new NInfo(typeof(AlarmClockAction), true);
 
 			#endregion
+
+			#region File System cleanup
+
+			tnode = tvwActions.Nodes.Add(FS_CLEAN_UP);
+			tnode.Nodes.Add("Wipe files and folders").Tag = new NInfo(typeof(FSWipeFilesAction), true);
+			tnode.Nodes.Add("Wipe free space").Tag = new NInfo(typeof(FSWipeFreeSpaceAction), true);
+			tnode.Nodes.Add("Empty Recycle Bin").Tag = new NInfo(typeof(EmptyRecycleBinAction), true);
+
+			#endregion
+
+			#region Windows Explorer cleanup
+
+			tnode = tvwActions.Nodes.Add(WE_CLEAN_UP);
+			tnode.Nodes.Add("Search and printer port lists").Tag = new NInfo(typeof(OtherExplorerMRUsAction), true);
+
+			#endregion
+
+			#region System cleanup
+
+			tnode = tvwActions.Nodes.Add(SYSTEM_CLEAN_UP);
+			tnode.Nodes.Add("Clipboard").Tag = new NInfo(typeof(ClipboardAction), true);
+			tnode.Nodes.Add("DNS cache").Tag = new NInfo(typeof(DNSCacheAction), true);
+			tnode.Nodes.Add("Font cache").Tag = new NInfo(typeof(FontCacheAction), true);
+			tnode.Nodes.Add("Network passwords").Tag = new NInfo(typeof(NetworkPasswordsAction), true);
+			tnode.Nodes.Add("Windows error reports").Tag = new NInfo(typeof(WindowsErrorReportingAction), true);
+			tnode.Nodes.Add("Windows log files").Tag = new NInfo(typeof(WindowsLogFilesAction), true);
+
+			#endregion
+
+			#region Skype cleanup
+
+			tnode = tvwActions.Nodes.Add(SKYPE_CLEAN_UP);
+			tnode.Nodes.Add("Chat sync files").Tag = new NInfo(typeof(DeleteChatSyncFilesAction), true);
+
+			#endregion
+
+			#region Internet Explorer cleanup
+
+			tnode = tvwActions.Nodes.Add(IE_CLEAN_UP);
+			tnode.Nodes.Add("Temporary Internet files").Tag = new NInfo(typeof(IE_TemporaryInternetFilesAction), true);
+			tnode.Nodes.Add("index.dat files").Tag = new NInfo(typeof(IE_IndexDatFilesAction), true);
+			tnode.Nodes.Add("Autocomplete form history").Tag = new NInfo(typeof(IE_AutocompleteFormHistoryAction), true);
+			tnode.Nodes.Add("Cookies").Tag = new NInfo(typeof(IE_CookiesAction), true);
+			tnode.Nodes.Add("History").Tag = new NInfo(typeof(IE_HistoryAction), true);
+			tnode.Nodes.Add("Last download location").Tag = new NInfo(typeof(IE_LastDownloadLocationAction), true);
+			tnode.Nodes.Add("Recently typed URLs").Tag = new NInfo(typeof(IE_RecentlyTypedURLsAction), true);
+			tnode.Nodes.Add("Saved passwords").Tag = new NInfo(typeof(IE_SavedPasswordsAction), true);
+
+			#endregion
+
+			#region Firefox cleanup
+
+			tnode = tvwActions.Nodes.Add(FIREFOX_CLEAN_UP);
+			tnode.Nodes.Add("Cookies").Tag = new NInfo(typeof(FF_CookiesAction), true);
+			tnode.Nodes.Add("Download history").Tag = new NInfo(typeof(FF_DownloadHistoryAction), true);
+			tnode.Nodes.Add("Internet cache").Tag = new NInfo(typeof(FF_InternetCacheAction), true);
+			tnode.Nodes.Add("Saved form information").Tag = new NInfo(typeof(FF_SavedFormInformationAction), true);
+			tnode.Nodes.Add("Saved passwords").Tag = new NInfo(typeof(FF_SavedPasswordsAction), true);
+
+			#endregion
+
+			#region Google Chrome cleanup
+
+			tnode = tvwActions.Nodes.Add(CHROME_CLEAN_UP);
+			tnode.Nodes.Add("Internet history").Tag = new NInfo(typeof(GH_InternetHistoryAction), true);
+			tnode.Nodes.Add("Cookies").Tag = new NInfo(typeof(GH_CookiesAction), true);
+			tnode.Nodes.Add("Download history").Tag = new NInfo(typeof(GH_DownloadHistoryAction), true);
+			tnode.Nodes.Add("Internet cache").Tag = new NInfo(typeof(GH_InternetCacheAction), true);
+			tnode.Nodes.Add("Media cache").Tag = new NInfo(typeof(GH_MediaCacheAction), true);
+			tnode.Nodes.Add("Saved passwords").Tag = new NInfo(typeof(GH_SavedPasswordsAction), true);
+			tnode.Nodes.Add("Compact databases").Tag = new NInfo(typeof(GH_CompactDatabasesAction), true);
+
+			#endregion
 		}
 
 		public string GetTaskName()
