@@ -240,7 +240,7 @@ namespace AdvancedSchedulePro
             // 
             // txtPassesNumber
             // 
-            this.txtPassesNumber.BackColor = Color.White;
+            this.txtPassesNumber.BackColor = SystemColors.Window;
             this.txtPassesNumber.Location = new Point(124, 388);
             this.txtPassesNumber.MaxLength = 2;
             this.txtPassesNumber.Name = "txtPassesNumber";

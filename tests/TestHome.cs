@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -39,12 +40,22 @@ namespace AdvancedSchedulePro.Tests
 
         public virtual void Dispose()
         {
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray())
+            {
+                form.Dispose();
+            }
+            Exception failure = UI.AnswerFailure;
+            UI.AnswerFailure = null;
             try
             {
                 Directory.Delete(Home, true);
             }
             catch
             {
+            }
+            if (failure != null)
+            {
+                throw new Exception("A dialog's answer failed", failure);
             }
         }
     }
