@@ -32,6 +32,7 @@ namespace AdvancedSchedulePro
         {
             if (!_noReplyFlag)
             {
+                _result = false;
                 // No running Firefox process means the action can proceed without asking.
                 if (Process.GetProcessesByName(PROCESS_NAME).Length <= 0)
                 {
@@ -44,7 +45,7 @@ namespace AdvancedSchedulePro
                     DialogResult dr = appNotifyForm.ShowDialog(MainForm.GetInstance());
                     if (dr == DialogResult.OK)
                     {
-                        // Any failure while killing leaves _result unchanged.
+                        // Any failure while killing leaves _result false.
                         try
                         {
                             Process[] processes = Process.GetProcessesByName(PROCESS_NAME);

@@ -37,6 +37,7 @@ namespace AdvancedSchedulePro
             // processes again.
             if (!_noReplyFlag)
             {
+                _result = false;
                 if (Process.GetProcessesByName(PROCESS_NAME).Length == 0)
                 {
                     _result = true;
@@ -44,7 +45,7 @@ namespace AdvancedSchedulePro
                 else
                 {
                     // If Chrome is running, the user is asked first, and OK kills every "chrome"
-                    // process. Declining, or any kill that throws, leaves _result as it was.
+                    // process. Declining, or any kill that throws, leaves _result false.
                     DialogResult dlgRes = new ApplicationCloseNotifyForm
                                           {
                                               ApplicationName = "Google Chrome"

@@ -27,6 +27,7 @@ namespace AdvancedSchedulePro
         {
             if (!_noReplyFlag)
             {
+                _result = false;
                 if (Process.GetProcessesByName(PROCESS_NAME).Length <= 0)
                 {
                     _result = true;

@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace AdvancedSchedulePro.Tests
+{
+    public class RunTests : TestHome
+    {
+        public RunTests()
+        {
+            AppDataUserSettingsUtils.WriteValue("CheckForNewVersionOnStartup", false);
+        }
+
+        private static MainForm MainFormWith(params Task[] tasks)
+        {
+            MainForm mainForm = UI.NewMainForm();
+            mainForm.Tasks = tasks.ToList();
+            return mainForm;
+        }
+
+        private static void Tick(MainForm mainForm)
+        {
+            UI.Call(mainForm, "Timer_Tick", null, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Ticks the main window's timer until the task has run.
+        /// </summary>
+        private static void RunUntil(MainForm mainForm, Func<bool> done)
+        {
+            Assert.True(UI.PumpUntil(() =>
+            {
+                Tick(mainForm);
+                return done();
+            }, 15000));
+        }
+
+        [Fact]
+        public void DueOneShotTaskRunsItsActionAndEndsFinished()
+        {
+            Task task = Tasks.DueNow("restart", new RestartAction());
+            MainForm mainForm = MainFormWith(task);
+            RunUntil(mainForm, () => task.TaskExecutionStep == TaskExecutionStep.Finished);
+
+            Assert.Equal("shutdown -f -t 0 -r\n", StubsLog);
+            Assert.False(task.IsActive);
+            string today = DateTime.Now.ToString("yyyy.MM.dd");
+            Assert.Equal(today + ",1", File.ReadAllText(Path.Combine(AppDataDir, "StatsByDay.csv")).Trim());
+            Assert.Equal("restart", AppDataUserSettingsUtils.ReadValue("RecentTaskName", ""));
+            Assert.False(AppDataUserSettingsUtils.ReadValue("RecentTaskAbortFlag", true));
+            Assert.True(File.Exists(Path.Combine(AppDataDir, "tasks.dat")));
+            mainForm.Close();
+        }
+
+        [Fact]
+        public void DueIntervalTaskRunsAndAwaitsItsNextInterval()
+        {
+            Task task = Tasks.New("interval", ScheduleMode.AT_INTERVAL, PeriodMode.EVERY_DAY, new DNSCacheAction());
+            task.ActivationDate = DateTime.Now.AddMinutes(-10);
+            MainForm mainForm = MainFormWith(task);
+            RunUntil(mainForm, () => StubsLog != "" && !task.IsExecuting);
+
+            Assert.Equal("ipconfig /flushdns\n", StubsLog);
+            Assert.True(task.IsActive);
+            Assert.Equal(TaskExecutionStep.Awaiting, task.TaskExecutionStep);
+            Tick(mainForm);
+            Assert.InRange(task.NextExecutionDate.Value.Subtract(DateTime.Now).TotalMinutes, 9, 10);
+            mainForm.Close();
+        }
+
+        [Fact]
+        public void PowerActionsMakeTheirCalls()
+        {
+            MainForm mainForm = UI.NewMainForm();
+            foreach (ActionBase action in new ActionBase[] { new ShutdownAction(), new RestartAction(), new LogoffAction(), new LockAction(),
+                new TurnDisplayOffAction(), new StandByAction(), new HibernateAction() })
+            {
+                Assert.True(action.WarningMessageFlag);
+                Assert.True(action.Execute());
+            }
+            Assert.True(UI.PumpUntil(() => StubsLog.Split('\n').Length > 5));
+            Assert.Equal(new[] { "Rundll32.exe User32.dll,LockWorkStation", "SendMessage " + (int)mainForm.Handle + " 0x112 0xf170 2",
+                "shutdown -f -l", "shutdown -f -t 0 -r", "shutdown -f -t 0 -s" }, StubsLog.Trim().Split('\n').OrderBy(l => l, StringComparer.Ordinal));
+            mainForm.Close();
+        }
+    
+        private static PowerActionWarningForm WarningForm(MainForm mainForm)
+        {
+            return UI.Get<PowerActionWarningForm>(mainForm, "_powerActionWarningForm");
+        }
+
+        [Fact]
+        public void WarningOpensInTimeAndAbortSwitchesAOneShotTaskOff()
+        {
+            Task task = Tasks.New("shutdown", ScheduleMode.AFTER_TIME_EXPIRES, PeriodMode.ONCE, new ShutdownAction());
+            task.MValueAfter = 1;
+            task.ActivationDate = DateTime.Now.AddSeconds(-40);
+            task.WarningVisibilityFlag = true;
+            MainForm mainForm = MainFormWith(task);
+            UI.WhenOpen<PowerActionWarningForm>(warning =>
+            {
+                Assert.Matches("Action will be performed in (19|20) seconds", UI.Get<Label>(warning, "lblMessage").Text);
+                UI.Click(warning, "btnAbort");
+            });
+            Tick(mainForm);
+            Assert.True(UI.PumpUntil(() => task.TaskExecutionStep == TaskExecutionStep.Aborted));
+            Assert.False(task.IsActive);
+            Assert.False(WarningForm(mainForm).Visible);
+            Assert.True(AppDataUserSettingsUtils.ReadValue("RecentTaskAbortFlag", false));
+            mainForm.Close();
+        }
+
+        [Fact]
+        public void AbortOfACyclicTaskSkipsOneRunOnly()
+        {
+            Task task = Tasks.New("lock", ScheduleMode.AT_INTERVAL, PeriodMode.EVERY_DAY, new LockAction());
+            task.ActivationDate = DateTime.Now.AddSeconds(-590);
+            task.WarningVisibilityFlag = true;
+            MainForm mainForm = MainFormWith(task);
+            UI.WhenOpen<PowerActionWarningForm>(warning => UI.Click(warning, "btnAbort"));
+            Tick(mainForm);
+            Assert.True(UI.PumpUntil(() => task.TaskExecutionStep == TaskExecutionStep.Aborting));
+            Assert.True(task.IsActive);
+
+            // The due tick skips the run and starts the next interval.
+            task.ActivationDate = DateTime.Now.AddMinutes(-10);
+            Tick(mainForm);
+            Assert.Equal(TaskExecutionStep.Awaiting, task.TaskExecutionStep);
+            Assert.False(task.IsExecuting);
+            UI.Pump(500);
+            Assert.Equal("", StubsLog);
+
+            // The run after that happens; OK on its warning only hides the warning.
+            task.ActivationDate = DateTime.Now.AddSeconds(-590);
+            task.LastExecutionDate = null;
+            UI.WhenOpen<PowerActionWarningForm>(warning => UI.Click(warning, "btnOk"));
+            Tick(mainForm);
+            Assert.True(UI.PumpUntil(() => !WarningForm(mainForm).Visible && task.IsWarningAlreadyHasBeenOpened));
+            task.ActivationDate = DateTime.Now.AddMinutes(-10);
+            RunUntil(mainForm, () => StubsLog != "" && !task.IsExecuting);
+            Assert.Equal("Rundll32.exe User32.dll,LockWorkStation\n", StubsLog);
+            mainForm.Close();
+        }
+    
+        private static string MakeFile(params string[] path)
+        {
+            string file = Path.Combine(path);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "data");
+            return file;
+        }
+
+        private static Process StartFake(string home, string name)
+        {
+            string program = Path.Combine(home, name);
+            File.Copy("/bin/sleep", program);
+            return Process.Start(program, "60");
+        }
+
+        [Fact]
+        public void RunningBrowserIsClosedOnOkAndKeptOnSkip()
+        {
+            string local = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            string cache = MakeFile(local, "Google", "Chrome", "User Data", "Default", "Cache", "f_000001");
+            Process chrome = StartFake(Home, "chrome");
+            Task task = Tasks.DueNow("chrome", new GH_InternetCacheAction(), new GH_MediaCacheAction());
+            MainForm mainForm = MainFormWith(task);
+            int asked = 0;
+            UI.WhenOpen<ApplicationCloseNotifyForm>(prompt =>
+            {
+                asked++;
+                Assert.Matches("^Google Chrome will be closed in (10|09) seconds\\. Press OK", UI.Get<Label>(prompt, "lblMessage").Text);
+                UI.Click(prompt, "btnOk");
+            });
+            RunUntil(mainForm, () => task.TaskExecutionStep == TaskExecutionStep.Finished);
+            Assert.Equal(1, asked);
+            Assert.True(chrome.WaitForExit(5000));
+            Assert.False(File.Exists(cache));
+
+            // A later run asks again, and Skip leaves Chrome and its cache alone.
+            cache = MakeFile(local, "Google", "Chrome", "User Data", "Default", "Cache", "f_000002");
+            chrome = Process.Start(Path.Combine(Home, "chrome"), "60");
+            Task again = Tasks.DueNow("chrome again", new GH_InternetCacheAction());
+            mainForm.Tasks.Add(again);
+            UI.WhenOpen<ApplicationCloseNotifyForm>(prompt => UI.Click(prompt, "btnSkip"));
+            RunUntil(mainForm, () => again.TaskExecutionStep == TaskExecutionStep.Finished);
+            Assert.True(File.Exists(cache));
+            Assert.False(chrome.HasExited);
+            chrome.Kill();
+            mainForm.Close();
+        }
+    }
+}
