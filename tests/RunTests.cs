@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Data.SQLite;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace AdvancedSchedulePro.Tests
@@ -191,6 +193,121 @@ namespace AdvancedSchedulePro.Tests
             Assert.True(File.Exists(cache));
             Assert.False(chrome.HasExited);
             chrome.Kill();
+            mainForm.Close();
+        }
+
+        private static string MakeDatabase(string file, params string[] tables)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + file))
+            {
+                connection.Open();
+                foreach (string table in tables)
+                {
+                    SQLiteCommand command = connection.CreateCommand();
+                    command.CommandText = "CREATE TABLE \"" + table + "\" (value TEXT); INSERT INTO \"" + table + "\" VALUES ('row');";
+                    command.ExecuteNonQuery();
+                }
+            }
+            return file;
+        }
+
+        private static long Rows(string file, string table)
+        {
+            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + file))
+            {
+                connection.Open();
+                SQLiteCommand command = connection.CreateCommand();
+                command.CommandText = "SELECT COUNT(*) FROM \"" + table + "\"";
+                return (long)command.ExecuteScalar();
+            }
+        }
+
+        [Fact]
+        public void CleanUpActionsClearWhatTheyTarget()
+        {
+            string roaming = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            string local = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            string chromeProfile = Path.Combine(local, "Google", "Chrome", "User Data", "Default");
+            string history = MakeDatabase(Path.Combine(chromeProfile, "History"), "urls", "visits", "downloads");
+            string cookies = MakeDatabase(Path.Combine(chromeProfile, "Cookies"), "cookies");
+            string logins = MakeDatabase(Path.Combine(chromeProfile, "Login Data"), "logins");
+            string favicons = MakeDatabase(Path.Combine(chromeProfile, "Favicons"), "favicons");
+            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + favicons))
+            {
+                connection.Open();
+                SQLiteCommand command = connection.CreateCommand();
+                command.CommandText = "WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 500) INSERT INTO favicons SELECT hex(randomblob(1000)) FROM n; DELETE FROM favicons;";
+                command.ExecuteNonQuery();
+            }
+            long faviconsLength = new FileInfo(favicons).Length;
+            string firefoxProfile = Path.Combine(roaming, "Mozilla", "Firefox", "Profiles", "a1b2.default");
+            string[] files =
+            {
+                MakeFile(chromeProfile, "History Index 2026-12"),
+                MakeFile(chromeProfile, "Media Cache", "f_000001"),
+                MakeFile(firefoxProfile, "cookies.sqlite"),
+                MakeFile(firefoxProfile, "downloads.sqlite"),
+                MakeFile(firefoxProfile, "formhistory.sqlite"),
+                MakeFile(firefoxProfile, "signons.sqlite"),
+                MakeFile(local, "Mozilla", "Firefox", "Profiles", "a1b2.default", "Cache", "entry"),
+                MakeFile(roaming, "Skype", "someone", "chatsync", "0a", "1.dat"),
+                MakeFile(local, "Microsoft", "Windows", "History", "index.dat"),
+                MakeFile(local, "Microsoft", "Internet Explorer", "DOMStore", "store.xml"),
+                MakeFile(roaming, "Microsoft", "Windows", "IEDownloadHistory", "index.dat"),
+                MakeFile(roaming, "Microsoft", "Windows", "PrivacIE", "entry"),
+                MakeFile(Home, "Windows", "Logs", "setup.log"),
+                MakeFile(local, "Microsoft", "Windows", "WER", "Report.wer"),
+                MakeFile(Home, "wipe", "file.txt"),
+                MakeFile(Home, "wipe", "folder", "inner", "file.txt")
+            };
+            string kept = MakeFile(roaming, "Skype", "Content", "chatsync", "0a", "1.dat");
+            Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Internet Explorer\TypedURLs").SetValue("url1", "http://example.org");
+            Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Explorer\PrnPortsMRU").SetValue("a", "LPT1");
+            Clipboard.SetText("secret");
+
+            Task task = Tasks.DueNow("clean-up", new GH_InternetHistoryAction(), new GH_DownloadHistoryAction(), new GH_CookiesAction(),
+                new GH_SavedPasswordsAction(), new GH_MediaCacheAction(), new FF_CookiesAction(), new FF_DownloadHistoryAction(),
+                new FF_SavedFormInformationAction(), new FF_SavedPasswordsAction(), new FF_InternetCacheAction(), new DeleteChatSyncFilesAction(),
+                new IE_IndexDatFilesAction(), new IE_AutocompleteFormHistoryAction(), new IE_LastDownloadLocationAction(), new IE_SavedPasswordsAction(),
+                new IE_RecentlyTypedURLsAction(), new OtherExplorerMRUsAction(), new WindowsLogFilesAction(), new WindowsErrorReportingAction(),
+                new ClipboardAction(), new DNSCacheAction(), new NetworkPasswordsAction(), new EmptyRecycleBinAction(), new FSWipeFilesAction(), new GH_CompactDatabasesAction());
+            task.WipeInfo.WipeEntries.Add(new WipeEntry { FileSystemEntryType = FileSystemEntryType.FILE, Path = files[14] });
+            task.WipeInfo.WipeEntries.Add(new WipeEntry { FileSystemEntryType = FileSystemEntryType.FOLDER, Path = Path.Combine(Home, "wipe", "folder") });
+            MainForm mainForm = MainFormWith(task);
+            RunUntil(mainForm, () => task.TaskExecutionStep == TaskExecutionStep.Finished);
+
+            Assert.Equal(new long[] { 0, 0, 0, 0, 0 }, new[] { Rows(history, "urls"), Rows(history, "visits"), Rows(history, "downloads"), Rows(cookies, "cookies"), Rows(logins, "logins") });
+            Assert.DoesNotContain(files, File.Exists);
+            Assert.False(Directory.Exists(Path.Combine(Home, "wipe", "folder")));
+            Assert.True(File.Exists(kept));
+            Assert.InRange(new FileInfo(favicons).Length, 1, faviconsLength / 10);
+            Assert.Empty(Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Internet Explorer\TypedURLs").GetValueNames());
+            Assert.Empty(Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Explorer\PrnPortsMRU").GetValueNames());
+            Assert.False(Clipboard.ContainsText());
+            Assert.True(UI.PumpUntil(() => StubsLog.Split('\n').Length > 3));
+            Assert.Equal(new[] { "NET use * /delete", "SHEmptyRecycleBin (all drives) 0x5", "ipconfig /flushdns" }, StubsLog.Trim().Split('\n').OrderBy(l => l, StringComparer.Ordinal));
+            mainForm.Close();
+        }
+
+        [Fact]
+        public void SkypeIsClosedForItsCleanUpAndReopenedAfterIt()
+        {
+            string chatSync = MakeFile(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Skype", "someone", "chatsync", "0a", "1.dat");
+            Process skype = StartFake(Home, "skype");
+            Task task = Tasks.DueNow("skype", new DeleteChatSyncFilesAction());
+            MainForm mainForm = MainFormWith(task);
+            UI.WhenOpen<ApplicationCloseNotifyForm>(prompt =>
+            {
+                Assert.StartsWith("Skype will be closed in 10 seconds and then reopened.", UI.Get<Label>(prompt, "lblMessage").Text);
+                UI.Click(prompt, "btnOk");
+            });
+            RunUntil(mainForm, () => task.TaskExecutionStep == TaskExecutionStep.Finished);
+
+            Assert.True(skype.WaitForExit(5000));
+            Assert.False(File.Exists(chatSync));
+            Assert.True(UI.PumpUntil(() => StubsLog != ""));
+            Assert.Equal("Skype.exe /nosplash /minimized\n", StubsLog);
             mainForm.Close();
         }
     }
