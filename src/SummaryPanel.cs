@@ -16,9 +16,9 @@ namespace AdvancedSchedulePro
         {
             InitializeComponent();
             this.lblNextExecutionTask.Font = new Font("Verdana", 12.90F);
-            this.lblNextExecutionTask.ForeColor = Color.FromArgb(5592405);
+            this.lblNextExecutionTask.ForeColor = Color.FromArgb(255, Color.FromArgb(5592405));
             this.lblNextExecutionTimeRemaining.Font = new Font("Verdana", 10.10F);
-            this.lblNextExecutionTimeRemaining.ForeColor = Color.FromArgb(39219);
+            this.lblNextExecutionTimeRemaining.ForeColor = Color.FromArgb(255, Color.FromArgb(39219));
         }
 
         public void RefreshMainSummaryInfo()
