@@ -32,20 +32,25 @@ namespace AdvancedSchedulePro.Tests
             Button play = UI.Get<Button>(page, "btnPlayStandard");
             Button stop = UI.Get<Button>(page, "btnStopStandard");
 
-            // Notify 2 is a .wav, played through the sound device; Notify 1 an .mp3, through the
-            // media player.
-            foreach (int sound in new[] { 1, 0 })
-            {
-                UI.Get<ComboBox>(page, "comboSounds").SelectedIndex = sound;
-                play.PerformClick();
-                Assert.True(stop.Visible && !play.Visible);
-                Assert.True(UI.PumpUntil(() => play.Visible && !stop.Visible));
-            }
-
+            // Notify 1 is an .mp3, which the media player plays for its second.
+            UI.Get<ComboBox>(page, "comboSounds").SelectedIndex = 0;
+            play.PerformClick();
+            Assert.True(stop.Visible && !play.Visible);
+            Assert.True(UI.PumpUntil(() => play.Visible && !stop.Visible));
             play.PerformClick();
             stop.PerformClick();
             Assert.True(play.Visible && !stop.Visible);
             host.Dispose();
+        }
+
+        [Fact]
+        public void WavFilesPlayThroughTheSoundDeviceToTheirEnd()
+        {
+            MusicPlayer player = new MusicPlayer();
+            bool ended = false;
+            player.PlayEnded += (s, e) => ended = true;
+            player.Play(MusicUtils.GetStandardSoundFileNameByIndex(1));
+            Assert.True(UI.PumpUntil(() => ended));
         }
 
         [Fact]

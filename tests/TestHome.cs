@@ -40,6 +40,8 @@ namespace AdvancedSchedulePro.Tests
 
         public virtual void Dispose()
         {
+            UI.Waiting.ForEach(timer => timer.Dispose());
+            UI.Waiting.Clear();
             foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray())
             {
                 form.Dispose();

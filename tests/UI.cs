@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -74,9 +75,15 @@ namespace AdvancedSchedulePro.Tests
             WhenOpen(f => f is TForm, f => answer((TForm)f));
         }
 
+        /// <summary>
+        /// Answers still waiting; TestHome drops them when the test ends.
+        /// </summary>
+        public static readonly List<System.Windows.Forms.Timer> Waiting = new List<System.Windows.Forms.Timer>();
+
         public static void WhenOpen(Func<Form, bool> which, Action<Form> answer)
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            Waiting.Add(timer);
             timer.Interval = 50;
             timer.Tick += (s, e) =>
             {
@@ -85,6 +92,7 @@ namespace AdvancedSchedulePro.Tests
                 {
                     timer.Stop();
                     timer.Dispose();
+                    Waiting.Remove(timer);
                     try
                     {
                         answer(form);
