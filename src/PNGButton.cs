@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace AdvancedSchedulePro
@@ -172,16 +173,35 @@ namespace AdvancedSchedulePro
 
         #region Private methods
 
+        /// <summary>
+        /// The form gets the button's result before Click, so a handler can read it or set it
+        /// back to None to keep a dialog open. Mono closes a modal form as soon as a result is
+        /// set, so there the result is stored in Mono's own field first and given through the
+        /// property only once Click has run and left one.
+        /// </summary>
         private void RaiseClick(MouseEventArgs e)
         {
             Form form = FindForm();
-            if (form != null)
+            FieldInfo monoResult = typeof(Form).GetField("dialog_result", BindingFlags.NonPublic | BindingFlags.Instance);
+            bool deferred = form != null && form.Modal && monoResult != null;
+            if (deferred)
+            {
+                monoResult.SetValue(form, _dialogResult);
+            }
+            else if (form != null)
             {
                 form.DialogResult = _dialogResult;
             }
 
             if (Click != null)
                 Click(this, e);
+
+            if (deferred && form.DialogResult != DialogResult.None)
+            {
+                DialogResult result = form.DialogResult;
+                monoResult.SetValue(form, DialogResult.None);
+                form.DialogResult = result;
+            }
         }
 
         /// <summary>

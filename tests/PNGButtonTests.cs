@@ -18,13 +18,18 @@ namespace AdvancedSchedulePro.Tests
 
             button.Click += (s, e) => form.DialogResult = DialogResult.None;
             form.AcceptButton = button;
+            bool stillOpen = false;
             UI.WhenOpen<Form>(f =>
             {
                 button.PerformClick();
-                Assert.True(f.Visible);
-                f.DialogResult = DialogResult.Cancel;
+                UI.WhenOpen<Form>(g =>
+                {
+                    stillOpen = g == f;
+                    g.DialogResult = DialogResult.Cancel;
+                });
             });
             Assert.Equal(DialogResult.Cancel, form.ShowDialog());
+            Assert.True(stillOpen);
             Assert.Equal(DialogResult.OK, seen);
 
             button.IsEnabled = false;
