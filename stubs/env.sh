@@ -6,6 +6,8 @@
 set -e
 stubs="$(cd "$(dirname "$0")" && pwd)"
 lib="$stubs/lib"
+# Without the stand-in, a run would reach this machine's real shutdown.
+[ -x "$stubs/bin/shutdown" ] || { echo "env.sh: $stubs/bin/shutdown is missing" >&2; exit 1; }
 if [ ! -f "$lib/libuser32.so" ] || [ "$stubs/winapi.c" -nt "$lib/libuser32.so" ]; then
     mkdir -p "$lib"
     gcc -shared -fPIC -o "$lib/libuser32.so" "$stubs/winapi.c"
