@@ -17,13 +17,6 @@ namespace AdvancedSchedulePro.Tests
             AppDataUserSettingsUtils.WriteValue("CheckForNewVersionOnStartup", false);
         }
 
-        private static MainForm MainFormWith(params Task[] tasks)
-        {
-            MainForm mainForm = UI.NewMainForm();
-            mainForm.Tasks = tasks.ToList();
-            return mainForm;
-        }
-
         private static void Tick(MainForm mainForm)
         {
             UI.Call(mainForm, "Timer_Tick", null, EventArgs.Empty);
@@ -45,7 +38,7 @@ namespace AdvancedSchedulePro.Tests
         public void DueOneShotTaskRunsItsActionAndEndsFinished()
         {
             Task task = Tasks.DueNow("restart", new RestartAction());
-            MainForm mainForm = MainFormWith(task);
+            MainForm mainForm = UI.MainFormWith(task);
             RunUntil(mainForm, () => task.TaskExecutionStep == TaskExecutionStep.Finished);
 
             Assert.Equal("shutdown -f -t 0 -r\n", StubsLog);
@@ -63,7 +56,7 @@ namespace AdvancedSchedulePro.Tests
         {
             Task task = Tasks.New("interval", ScheduleMode.AT_INTERVAL, PeriodMode.EVERY_DAY, new DNSCacheAction());
             task.ActivationDate = DateTime.Now.AddMinutes(-10);
-            MainForm mainForm = MainFormWith(task);
+            MainForm mainForm = UI.MainFormWith(task);
             RunUntil(mainForm, () => StubsLog != "" && !task.IsExecuting);
 
             Assert.Equal("ipconfig /flushdns\n", StubsLog);
@@ -102,7 +95,7 @@ namespace AdvancedSchedulePro.Tests
             task.MValueAfter = 1;
             task.ActivationDate = DateTime.Now.AddSeconds(-40);
             task.WarningVisibilityFlag = true;
-            MainForm mainForm = MainFormWith(task);
+            MainForm mainForm = UI.MainFormWith(task);
             UI.WhenOpen<PowerActionWarningForm>(warning =>
             {
                 Assert.Matches("Action will be performed in (19|20) seconds", UI.Get<Label>(warning, "lblMessage").Text);
@@ -122,7 +115,7 @@ namespace AdvancedSchedulePro.Tests
             Task task = Tasks.New("lock", ScheduleMode.AT_INTERVAL, PeriodMode.EVERY_DAY, new LockAction());
             task.ActivationDate = DateTime.Now.AddSeconds(-590);
             task.WarningVisibilityFlag = true;
-            MainForm mainForm = MainFormWith(task);
+            MainForm mainForm = UI.MainFormWith(task);
             UI.WhenOpen<PowerActionWarningForm>(warning => UI.Click(warning, "btnAbort"));
             Tick(mainForm);
             Assert.True(UI.PumpUntil(() => task.TaskExecutionStep == TaskExecutionStep.Aborting));
@@ -170,7 +163,7 @@ namespace AdvancedSchedulePro.Tests
             string cache = MakeFile(local, "Google", "Chrome", "User Data", "Default", "Cache", "f_000001");
             Process chrome = StartFake(Home, "chrome");
             Task task = Tasks.DueNow("chrome", new GH_InternetCacheAction(), new GH_MediaCacheAction());
-            MainForm mainForm = MainFormWith(task);
+            MainForm mainForm = UI.MainFormWith(task);
             int asked = 0;
             UI.WhenOpen<ApplicationCloseNotifyForm>(prompt =>
             {
@@ -274,7 +267,7 @@ namespace AdvancedSchedulePro.Tests
                 new ClipboardAction(), new DNSCacheAction(), new NetworkPasswordsAction(), new EmptyRecycleBinAction(), new FSWipeFilesAction(), new GH_CompactDatabasesAction());
             task.WipeInfo.WipeEntries.Add(new WipeEntry { FileSystemEntryType = FileSystemEntryType.FILE, Path = files[14] });
             task.WipeInfo.WipeEntries.Add(new WipeEntry { FileSystemEntryType = FileSystemEntryType.FOLDER, Path = Path.Combine(Home, "wipe", "folder") });
-            MainForm mainForm = MainFormWith(task);
+            MainForm mainForm = UI.MainFormWith(task);
             RunUntil(mainForm, () => task.TaskExecutionStep == TaskExecutionStep.Finished);
 
             Assert.Equal(new long[] { 0, 0, 0, 0, 0 }, new[] { Rows(history, "urls"), Rows(history, "visits"), Rows(history, "downloads"), Rows(cookies, "cookies"), Rows(logins, "logins") });
@@ -296,7 +289,7 @@ namespace AdvancedSchedulePro.Tests
             string chatSync = MakeFile(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Skype", "someone", "chatsync", "0a", "1.dat");
             Process skype = StartFake(Home, "skype");
             Task task = Tasks.DueNow("skype", new DeleteChatSyncFilesAction());
-            MainForm mainForm = MainFormWith(task);
+            MainForm mainForm = UI.MainFormWith(task);
             UI.WhenOpen<ApplicationCloseNotifyForm>(prompt =>
             {
                 Assert.StartsWith("Skype will be closed in 10 seconds and then reopened.", UI.Get<Label>(prompt, "lblMessage").Text);

@@ -35,13 +35,6 @@ namespace AdvancedSchedulePro.Tests
             return grid.Rows[index].Cells.Cast<DataGridViewCell>().Skip(1).Select(c => (string)c.Value).ToArray();
         }
 
-        private static MainForm MainFormWith(params Task[] tasks)
-        {
-            MainForm mainForm = UI.NewMainForm();
-            mainForm.Tasks = tasks.ToList();
-            return mainForm;
-        }
-
         [Fact]
         public void AddMakesAnAwaitingRowAndSavesIt()
         {
@@ -68,7 +61,7 @@ namespace AdvancedSchedulePro.Tests
         public void EditChangesTheTaskInPlaceAndUpdatesItsRow()
         {
             Task task = Tasks.New("Old", ScheduleMode.AFTER_TIME_EXPIRES, PeriodMode.ONCE, new ShutdownAction());
-            MainForm mainForm = MainFormWith(task);
+            MainForm mainForm = UI.MainFormWith(task);
             UI.WhenOpen<TaskAddEditForm>(wizard =>
             {
                 StepSelectControl select = UI.Get<StepSelectControl>(wizard, "_stepSelectControl");
@@ -89,7 +82,7 @@ namespace AdvancedSchedulePro.Tests
         [Fact]
         public void DeleteKeyRemovesTheSelectedTasksAfterConfirmation()
         {
-            MainForm mainForm = MainFormWith(Tasks.New("A", ScheduleMode.AFTER_TIME_EXPIRES, PeriodMode.ONCE, new LockAction()),
+            MainForm mainForm = UI.MainFormWith(Tasks.New("A", ScheduleMode.AFTER_TIME_EXPIRES, PeriodMode.ONCE, new LockAction()),
                 Tasks.New("B", ScheduleMode.AFTER_TIME_EXPIRES, PeriodMode.ONCE, new LockAction()));
             Grid(mainForm).Rows[0].Selected = true;
             UI.WhenOpen(UI.IsMessageBox, messageBox => messageBox.DialogResult = DialogResult.OK);
@@ -109,7 +102,7 @@ namespace AdvancedSchedulePro.Tests
         [Fact]
         public void DisableAndEnableApplyToEverySelectedRow()
         {
-            MainForm mainForm = MainFormWith(Tasks.New("A", ScheduleMode.AFTER_TIME_EXPIRES, PeriodMode.ONCE, new LockAction()),
+            MainForm mainForm = UI.MainFormWith(Tasks.New("A", ScheduleMode.AFTER_TIME_EXPIRES, PeriodMode.ONCE, new LockAction()),
                 Tasks.New("B", ScheduleMode.AFTER_TIME_EXPIRES, PeriodMode.ONCE, new LockAction()));
             Grid(mainForm).SelectAll();
             UI.Click(TasksPanel(mainForm), "btnDisable");
@@ -125,7 +118,7 @@ namespace AdvancedSchedulePro.Tests
         [Fact]
         public void MoveUpMovesTheRowAndItsTask()
         {
-            MainForm mainForm = MainFormWith(Tasks.New("A", ScheduleMode.AFTER_TIME_EXPIRES, PeriodMode.ONCE, new LockAction()),
+            MainForm mainForm = UI.MainFormWith(Tasks.New("A", ScheduleMode.AFTER_TIME_EXPIRES, PeriodMode.ONCE, new LockAction()),
                 Tasks.New("B", ScheduleMode.AFTER_TIME_EXPIRES, PeriodMode.ONCE, new LockAction()));
             Grid(mainForm).ClearSelection();
             Grid(mainForm).Rows[1].Selected = true;
@@ -205,7 +198,7 @@ namespace AdvancedSchedulePro.Tests
             Task working = Tasks.New("working", ScheduleMode.AFTER_TIME_EXPIRES, PeriodMode.ONCE, new ShutdownAction());
             working.NextExecutionDate = DateTime.Now.AddMinutes(5);
             working.TaskExecutionStep = TaskExecutionStep.Working;
-            MainForm before = MainFormWith(oneShot, interval, working);
+            MainForm before = UI.MainFormWith(oneShot, interval, working);
             before.Close();
 
             MainForm mainForm = UI.NewMainForm();

@@ -130,5 +130,12 @@ namespace AdvancedSchedulePro.Tests
             }
             return mainForm;
         }
+
+        public static MainForm MainFormWith(params Task[] tasks)
+        {
+            MainForm mainForm = NewMainForm();
+            mainForm.Tasks = tasks.ToList();
+            return mainForm;
+        }
     }
 }
