@@ -15,6 +15,11 @@ namespace AdvancedSchedulePro
     {
         #region Fields
 
+        /// <summary>
+        /// Mono's own field behind Form.DialogResult; null on .NET.
+        /// </summary>
+        private static readonly FieldInfo MonoDialogResult = typeof(Form).GetField("dialog_result", BindingFlags.NonPublic | BindingFlags.Instance);
+
         private bool _isEnabled = true;
         private bool _onMouseMove;
         private bool _onMouseDown;
@@ -182,11 +187,10 @@ namespace AdvancedSchedulePro
         private void RaiseClick(MouseEventArgs e)
         {
             Form form = FindForm();
-            FieldInfo monoResult = typeof(Form).GetField("dialog_result", BindingFlags.NonPublic | BindingFlags.Instance);
-            bool deferred = form != null && form.Modal && monoResult != null;
+            bool deferred = form != null && form.Modal && MonoDialogResult != null;
             if (deferred)
             {
-                monoResult.SetValue(form, _dialogResult);
+                MonoDialogResult.SetValue(form, _dialogResult);
             }
             else if (form != null)
             {
@@ -199,7 +203,7 @@ namespace AdvancedSchedulePro
             if (deferred && form.DialogResult != DialogResult.None)
             {
                 DialogResult result = form.DialogResult;
-                monoResult.SetValue(form, DialogResult.None);
+                MonoDialogResult.SetValue(form, DialogResult.None);
                 form.DialogResult = result;
             }
         }
