@@ -22,13 +22,13 @@ namespace AdvancedSchedulePro
 
 			try
 			{
-				// Files get a single overwrite pass. A missing folder or a similar exception ends
-				// the loop and skips every remaining entry.
+				// Each file gets the task's number of overwrite passes. A missing folder or a similar
+				// exception ends the loop and skips every remaining entry.
 				foreach ( WipeEntry entry in this.Task.WipeInfo.WipeEntries )
 				{
 					if ( entry.FileSystemEntryType == FileSystemEntryType.FILE )
 					{
-						Wipe.WipeFile( entry.Path, 1 );
+						Wipe.WipeFile( entry.Path, this.Task.WipeInfo.PassesNumber );
 					}
 					else
 					if ( entry.FileSystemEntryType == FileSystemEntryType.FOLDER )
@@ -52,7 +52,7 @@ namespace AdvancedSchedulePro
 			string[] files = Directory.GetFiles( dirPath );
 			foreach( string filePath in files )
 			{
-				Wipe.WipeFile( filePath, 1 );
+				Wipe.WipeFile( filePath, this.Task.WipeInfo.PassesNumber );
 			}
 			string[] dirs = Directory.GetDirectories( dirPath );
 			foreach( string dirP in dirs )

@@ -326,10 +326,11 @@ namespace AdvancedSchedulePro
 
         /// <summary>
         /// The opened flag is cleared here so that the next occurrence can open the warning again.
+        /// Setting the result ends the modal dialog and enables its owner again.
         /// </summary>
         void HidePowerActionExecutionWarning(Task task)
         {
-            _powerActionWarningForm.Hide();
+            _powerActionWarningForm.DialogResult = DialogResult.OK;
             task.IsWarningAlreadyHasBeenOpened = false;
         }
 
@@ -437,7 +438,6 @@ namespace AdvancedSchedulePro
         {
             try
             {
-                if (this.Tasks.Count > 0)
                 {
                     string appDataFolder = Utils.CommonUtils.GetAppDataDir();
 

@@ -84,7 +84,7 @@ namespace AdvancedSchedulePro
         public enum RecycleFlags : int
         {
             SHERB_NOCONFIRMATION = 0x00000001,
-            SHERB_NOPROGRESSUI = 0x00000001,
+            SHERB_NOPROGRESSUI = 0x00000002,
             SHERB_NOSOUND = 0x00000004
         }
 

@@ -141,6 +141,51 @@ namespace AdvancedSchedulePro.Tests
             mainForm.Close();
         }
     
+        [Fact]
+        public void WarningLeftOpenEndsWithTheRunAndOpensAgainForTheNextRun()
+        {
+            Task task = Tasks.New("lock", ScheduleMode.AT_INTERVAL, PeriodMode.EVERY_DAY, new LockAction());
+            task.WarningVisibilityFlag = true;
+            MainForm mainForm = UI.MainFormWith(task);
+            for (int run = 1; run <= 2; run++)
+            {
+                bool warned = false;
+                UI.WhenOpen<PowerActionWarningForm>(warning => warned = true);
+                task.ActivationDate = DateTime.Now.AddSeconds(-597);
+                task.LastExecutionDate = null;
+                Assert.True(UI.PumpUntil(() => StubsLog.Split('\n').Length > run && !task.IsExecuting));
+                Assert.True(warned);
+                Assert.False(WarningForm(mainForm).Visible);
+                Assert.True(mainForm.Enabled);
+            }
+            mainForm.Close();
+        }
+
+        [Fact]
+        public void WipeFilesOverwritesEachFileAsOftenAsItsPassCount()
+        {
+            string file = Path.Combine(Home, "secret.bin");
+            File.WriteAllBytes(file, new byte[1 << 20]);
+            Task task = Tasks.DueNow("wipe", new FSWipeFilesAction());
+            task.WipeInfo.PassesNumber = 3;
+            task.WipeInfo.WipeEntries.Add(new WipeEntry { FileSystemEntryType = FileSystemEntryType.FILE, Path = file });
+            MainForm mainForm = UI.MainFormWith(task);
+            long written = BytesWritten();
+            RunUntil(mainForm, () => task.TaskExecutionStep == TaskExecutionStep.Finished);
+
+            Assert.False(File.Exists(file));
+            Assert.InRange(BytesWritten() - written, 3 << 20, 4 << 20);
+            mainForm.Close();
+        }
+
+        /// <summary>
+        /// Bytes this process has written so far, as Linux counts them.
+        /// </summary>
+        private static long BytesWritten()
+        {
+            return long.Parse(File.ReadAllLines("/proc/self/io").First(l => l.StartsWith("wchar:")).Substring(6));
+        }
+
         private static string MakeFile(params string[] path)
         {
             string file = Path.Combine(path);
@@ -279,7 +324,7 @@ namespace AdvancedSchedulePro.Tests
             Assert.Empty(Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Explorer\PrnPortsMRU").GetValueNames());
             Assert.False(Clipboard.ContainsText());
             Assert.True(UI.PumpUntil(() => StubsLog.Split('\n').Length > 3));
-            Assert.Equal(new[] { "NET use * /delete", "SHEmptyRecycleBin (all drives) 0x5", "ipconfig /flushdns" }, StubsLog.Trim().Split('\n').OrderBy(l => l, StringComparer.Ordinal));
+            Assert.Equal(new[] { "NET use * /delete", "SHEmptyRecycleBin (all drives) 0x7", "ipconfig /flushdns" }, StubsLog.Trim().Split('\n').OrderBy(l => l, StringComparer.Ordinal));
             mainForm.Close();
         }
 

@@ -97,6 +97,11 @@ namespace AdvancedSchedulePro.Tests
             UI.Click(TasksPanel(mainForm), "btnDelete");
             Assert.Empty(mainForm.Tasks);
             mainForm.Close();
+
+            // The empty list is saved, so a restart brings no deleted task back.
+            mainForm = UI.NewMainForm();
+            Assert.Empty(mainForm.Tasks);
+            mainForm.Close();
         }
 
         [Fact]
