@@ -76,7 +76,6 @@ namespace AdvancedSchedulePro
                         finally
                         {
                             _isPerforming = false;
-                            task.IsExecuting = false;
 
                             // Deactivate single task
                             bool isCycleExecution = CommonUtils.IsCycleExecution(task);
@@ -88,6 +87,8 @@ namespace AdvancedSchedulePro
                             {
                                 task.ActivationDate = DateTime.Now;
                             }
+                            // Cleared only now, so a timer tick in between cannot find the task due again.
+                            task.IsExecuting = false;
 
                             // Maintain statistics
                             StatisticUtils.IncrementCurrentDayTasksStatistic();
