@@ -438,18 +438,15 @@ namespace AdvancedSchedulePro
         {
             try
             {
-                {
-                    string appDataFolder = Utils.CommonUtils.GetAppDataDir();
+                string appDataFolder = Utils.CommonUtils.GetAppDataDir();
 
-                    string destinationFile = Path.Combine(appDataFolder, "tasks.dat");
+                string destinationFile = Path.Combine(appDataFolder, "tasks.dat");
 
-                    StoreObject storeObject = new StoreObject();
-                    storeObject.Tasks = this.Tasks;
+                StoreObject storeObject = new StoreObject();
+                storeObject.Tasks = this.Tasks;
 
-                    byte[] bytes = Utils.SerializationUtils.Serialize(storeObject);
-                    File.WriteAllBytes(destinationFile, bytes);
-
-                }
+                byte[] bytes = Utils.SerializationUtils.Serialize(storeObject);
+                File.WriteAllBytes(destinationFile, bytes);
             }
             catch (Exception ex)
             {
