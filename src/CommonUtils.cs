@@ -341,8 +341,7 @@ namespace AdvancedSchedulePro
                 try
                 {
                     Ping p = new Ping();
-                    p.Send("google.com", 1500);
-                    result = true;
+                    result = p.Send("google.com", 1500).Status == IPStatus.Success;
                     mre.Set();
                 }
                 catch { }

@@ -40,9 +40,8 @@ namespace AdvancedSchedulePro
                     if ((skypeAccount != "Content") && (skypeAccount != "My Skype Received Files") && (skypeAccount != "Pictures"))
                     {
                         string chatSyncDirectoryPath = skypeAppPath + separator + skypeAccount + separator + "chatsync";
-                        // An account folder without a chatsync subfolder throws here, which ends
-                        // the loop for all remaining accounts.
-                        string[] chatSyncDirectories = Directory.GetDirectories(chatSyncDirectoryPath);
+                        // An account folder without a chatsync subfolder has nothing to clean.
+                        string[] chatSyncDirectories = Directory.Exists(chatSyncDirectoryPath) ? Directory.GetDirectories(chatSyncDirectoryPath) : new string[0];
                         foreach (var chatSyncDirectory in chatSyncDirectories)
                         {
                             DeleteDirectory(chatSyncDirectory);

@@ -18,26 +18,30 @@ namespace AdvancedSchedulePro
 		}
 		public override bool Execute()
 		{
-			bool result = false;
+			bool result = true;
 
 			try
 			{
-				// Each file gets the task's number of overwrite passes. A missing folder or a similar
-				// exception ends the loop and skips every remaining entry.
+				// Each file gets the task's number of overwrite passes, and a file that fails makes
+				// the result false. A missing folder or a similar exception ends the loop and skips
+				// every remaining entry.
 				foreach ( WipeEntry entry in this.Task.WipeInfo.WipeEntries )
 				{
 					if ( entry.FileSystemEntryType == FileSystemEntryType.FILE )
 					{
-						Wipe.WipeFile( entry.Path, this.Task.WipeInfo.PassesNumber );
+						result &= Wipe.WipeFile( entry.Path, this.Task.WipeInfo.PassesNumber );
 					}
 					else
 					if ( entry.FileSystemEntryType == FileSystemEntryType.FOLDER )
 					{
-						WipeFolder( entry.Path );
+						result &= WipeFolder( entry.Path );
 					}
 				}
 			}
-			catch{}
+			catch
+			{
+				result = false;
+			}
 
 			return result;
 		}
@@ -45,25 +49,27 @@ namespace AdvancedSchedulePro
 		/// <summary>
 		/// Depth-first: files in this folder are wiped, then subfolders, then the emptied tree is
 		/// removed. Anything left behind is taken by the recursive Directory.Delete, whose failures
-		/// are swallowed.
+		/// are swallowed. False when a file in the tree could not be wiped.
 		/// </summary>
-		private void WipeFolder( string dirPath )
+		private bool WipeFolder( string dirPath )
 		{
+			bool result = true;
 			string[] files = Directory.GetFiles( dirPath );
 			foreach( string filePath in files )
 			{
-				Wipe.WipeFile( filePath, this.Task.WipeInfo.PassesNumber );
+				result &= Wipe.WipeFile( filePath, this.Task.WipeInfo.PassesNumber );
 			}
 			string[] dirs = Directory.GetDirectories( dirPath );
 			foreach( string dirP in dirs )
 			{
-				WipeFolder( dirP );
+				result &= WipeFolder( dirP );
 			}
 			try
 			{	
 				Directory.Delete( dirPath, true );
 			}
 			catch{}
+			return result;
 		}
 	}
 }

@@ -63,6 +63,7 @@ namespace AdvancedSchedulePro
             proc.StartInfo = startInfo;
             proc.Start();
             proc.WaitForExit();
+            proc.Close();
 
             CheckAndKillCipherProcess();
         }

@@ -23,7 +23,9 @@ namespace AdvancedSchedulePro
 
         public override bool Execute()
         {
-            Process.Start("Rundll32.exe", "User32.dll,LockWorkStation");
+            using (Process.Start("Rundll32.exe", "User32.dll,LockWorkStation"))
+            {
+            }
             return true;
         }
     }

@@ -54,6 +54,7 @@ namespace AdvancedSchedulePro
                 ev.Set();
             }));
             ev.WaitOne();
+            ev.Close();
 
             return result;
         }
@@ -113,8 +114,8 @@ namespace AdvancedSchedulePro
             bool success = false;
             try
             {
-                SHEmptyRecycleBin(IntPtr.Zero, null, RecycleFlags.SHERB_NOCONFIRMATION | RecycleFlags.SHERB_NOPROGRESSUI | RecycleFlags.SHERB_NOSOUND);
-                success = true;
+                // A negative HRESULT is a failure.
+                success = SHEmptyRecycleBin(IntPtr.Zero, null, RecycleFlags.SHERB_NOCONFIRMATION | RecycleFlags.SHERB_NOPROGRESSUI | RecycleFlags.SHERB_NOSOUND) >= 0;
             }
             catch (Exception ex)
             {

@@ -32,7 +32,9 @@ namespace AdvancedSchedulePro
 				objStartInfo.UseShellExecute = false;
 				objStartInfo.ErrorDialog = false;
 				objStartInfo.CreateNoWindow = true;
-				Process.Start( objStartInfo );
+				using ( Process.Start( objStartInfo ) )
+				{
+				}
 				result = true;
 			}
 			catch

@@ -24,8 +24,13 @@ namespace AdvancedSchedulePro
 
             if (task.Actions != null && task.Actions.Count > 0)
             {
-                _queue.Enqueue(task);
-                Perform();
+                // The worker thread dequeues under the same lock, and clears _isPerforming under it
+                // once the queue is empty, so a task added meanwhile never starts a second worker.
+                lock (_queue)
+                {
+                    _queue.Enqueue(task);
+                    Perform();
+                }
             }
         }
 
@@ -40,11 +45,20 @@ namespace AdvancedSchedulePro
                     bool isMoveNext = true;
 
                     // Dequeue next task
-                    while (_queue.Count > 0)
+                    while (true)
                     {
                         bool movedNext = false;
 
-                        Task task = _queue.Dequeue();
+                        Task task;
+                        lock (_queue)
+                        {
+                            if (_queue.Count == 0)
+                            {
+                                _isPerforming = false;
+                                break;
+                            }
+                            task = _queue.Dequeue();
+                        }
 
                         EventHandler<TasksExecutionEventArgs> handler = TasksExecutionStateChanged;
 
@@ -75,8 +89,6 @@ namespace AdvancedSchedulePro
                         }
                         finally
                         {
-                            _isPerforming = false;
-
                             // Deactivate single task
                             bool isCycleExecution = CommonUtils.IsCycleExecution(task);
                             if (!isCycleExecution)

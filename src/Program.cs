@@ -48,13 +48,14 @@ namespace AdvancedSchedulePro
 				// remove app data directory
 				try
 				{
+					// The startup entry goes first, so a data file in use cannot keep it.
+					CommonUtils.RemoveApplicationFromStartup();
+
 					string appDir = CommonUtils.GetAppDataDir();
 					if (Directory.Exists(appDir))
 					{
 						Directory.Delete(appDir, true);
 					}
-
-					CommonUtils.RemoveApplicationFromStartup();
 
 				}
 				catch { }

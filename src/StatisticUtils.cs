@@ -131,8 +131,8 @@ namespace AdvancedSchedulePro
                     string yesterdayKey = DateTime.Now.AddDays(-1).ToString(DATE_FORMAT);
                     statsByDay.TryGetValue(yesterdayKey, out yesterday);
 
-                    // Get last 7 days
-                    DateTime week7days = DateTime.Now.AddDays(-7);
+                    // Get last 7 days, today included
+                    DateTime week7days = DateTime.Now.AddDays(-6);
                     week = 0;
                     for (DateTime date = week7days; date <= DateTime.Now; date = date.AddDays(1))
                     {

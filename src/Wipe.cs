@@ -9,10 +9,11 @@ namespace AdvancedSchedulePro
 		/// <summary>
 		/// Overwrites an existing file with cryptographic random data timesToWrite times, truncates
 		/// it, stamps its dates and deletes it. A missing file is a no-op. Every exception is
-		/// swallowed, so the caller cannot tell whether the file is gone.
+		/// swallowed after the file is closed again, and the result is false.
 		/// </summary>
-		public static void WipeFile( string filename, int timesToWrite )
+		public static bool WipeFile( string filename, int timesToWrite )
 		{
+			FileStream inputStream = null;
 			try
 			{
 				if ( File.Exists( filename ) )
@@ -31,7 +32,7 @@ namespace AdvancedSchedulePro
 					RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider();
 
 					// Open a FileStream to the file
-					FileStream inputStream = new FileStream( filename, FileMode.Open );
+					inputStream = new FileStream( filename, FileMode.Open );
 
 					int zTotalWrites = 0;
 
@@ -79,7 +80,18 @@ namespace AdvancedSchedulePro
 			}
 			catch
 			{
+				if ( inputStream != null )
+				{
+					// On a full disk the close fails like the write did; the handle is freed anyway.
+					try
+					{
+						inputStream.Close();
+					}
+					catch{}
+				}
+				return false;
 			}
+			return true;
 		}
 
 	}

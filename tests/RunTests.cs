@@ -142,6 +142,34 @@ namespace AdvancedSchedulePro.Tests
         }
     
         [Fact]
+        public void TaskDueWhileTheSecondQueuedTaskRunsWaitsForIt()
+        {
+            StartFake(Home, "chrome");
+            StartFake(Home, "firefox");
+            Task later = Tasks.DueNow("dns", new DNSCacheAction());
+            MainForm mainForm = UI.MainFormWith(Tasks.DueNow("chrome", new GH_InternetCacheAction()), Tasks.DueNow("firefox", new FF_InternetCacheAction()));
+            string logWhileSecondRuns = null;
+            UI.WhenOpen<ApplicationCloseNotifyForm>(prompt =>
+            {
+                UI.WhenOpen(f => f is ApplicationCloseNotifyForm && f != prompt, secondPrompt =>
+                {
+                    // The first task is done and the second waits on its prompt when a third falls due.
+                    mainForm.Tasks.Add(later);
+                    Tick(mainForm);
+                    UI.Pump(1000);
+                    logWhileSecondRuns = StubsLog;
+                    UI.Click(secondPrompt, "btnOk");
+                });
+                UI.Click(prompt, "btnOk");
+            });
+            RunUntil(mainForm, () => later.TaskExecutionStep == TaskExecutionStep.Finished);
+            Assert.Equal("", logWhileSecondRuns);
+            Assert.True(UI.PumpUntil(() => StubsLog != ""));
+            Assert.Equal("ipconfig /flushdns\n", StubsLog);
+            mainForm.Close();
+        }
+
+        [Fact]
         public void WarningLeftOpenEndsWithTheRunAndOpensAgainForTheNextRun()
         {
             Task task = Tasks.New("lock", ScheduleMode.AT_INTERVAL, PeriodMode.EVERY_DAY, new LockAction());
@@ -176,6 +204,22 @@ namespace AdvancedSchedulePro.Tests
             Assert.False(File.Exists(file));
             Assert.InRange(BytesWritten() - written, 3 << 20, 4 << 20);
             mainForm.Close();
+        }
+
+        [Fact]
+        public void WipeFilesReportsAFileItCouldNotWipe()
+        {
+            string file = Path.Combine(Home, "held.bin");
+            File.WriteAllText(file, "data");
+            Task task = Tasks.DueNow("wipe", new FSWipeFilesAction());
+            task.WipeInfo.WipeEntries.Add(new WipeEntry { FileSystemEntryType = FileSystemEntryType.FILE, Path = file });
+            using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+                Assert.False(task.Actions[0].Execute());
+            }
+            Assert.Equal("data", File.ReadAllText(file));
+            Assert.True(task.Actions[0].Execute());
+            Assert.False(File.Exists(file));
         }
 
         /// <summary>
@@ -331,7 +375,11 @@ namespace AdvancedSchedulePro.Tests
         [Fact]
         public void SkypeIsClosedForItsCleanUpAndReopenedAfterIt()
         {
-            string chatSync = MakeFile(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Skype", "someone", "chatsync", "0a", "1.dat");
+            // Only the account listed last has chat files, so the accounts before it have none.
+            string accounts = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Skype");
+            Directory.CreateDirectory(Path.Combine(accounts, "someone"));
+            Directory.CreateDirectory(Path.Combine(accounts, "another"));
+            string chatSync = MakeFile(Directory.GetDirectories(accounts).Last(), "chatsync", "0a", "1.dat");
             Process skype = StartFake(Home, "skype");
             Task task = Tasks.DueNow("skype", new DeleteChatSyncFilesAction());
             MainForm mainForm = UI.MainFormWith(task);

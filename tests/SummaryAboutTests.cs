@@ -27,7 +27,7 @@ namespace AdvancedSchedulePro.Tests
         {
             AppDataUserSettingsUtils.WriteValue("CheckForNewVersionOnStartup", false);
             Func<int, string> day = days => DateTime.Now.AddDays(-days).ToString("yyyy.MM.dd");
-            File.WriteAllText(Path.Combine(AppDataDir, "StatsByDay.csv"), string.Format("{0},2\n{1},3\n{2},4\n{3},5\n{4},6\n", day(0), day(1), day(6), day(20), day(40)));
+            File.WriteAllText(Path.Combine(AppDataDir, "StatsByDay.csv"), string.Format("{0},2\n{1},3\n{2},4\n{3},5\n{4},6\n{5},7\n", day(0), day(1), day(6), day(20), day(40), day(7)));
             AppDataUserSettingsUtils.WriteValue("RecentTaskName", "A task with a name of thirty-two");
             AppDataUserSettingsUtils.WriteValue("RecentTaskDate", new DateTime(2026, 3, 4, 5, 6, 7));
             AppDataUserSettingsUtils.WriteValue("RecentTaskAbortFlag", true);
@@ -40,7 +40,7 @@ namespace AdvancedSchedulePro.Tests
             string html = File.ReadAllText(Path.Combine(AppDataDir, "summary.html"));
             Assert.Contains("Tasks: 3 (active: 1, inactive: 2)", html);
             Assert.Contains("Last run: A task with a name of thi..., Mar 04, 2026 05:06:07 (aborted)", html);
-            Assert.Contains("Runs today: 2, yesterday: 3, last week: 9, last month: 14", html);
+            Assert.Contains("Runs today: 2, yesterday: 3, last week: 9, last month: 21", html);
             mainForm.Close();
         }
 
