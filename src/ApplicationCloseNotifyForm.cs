@@ -39,6 +39,12 @@ public partial class ApplicationCloseNotifyForm : Form
 
         _timer.Enabled = true;
     }
+    protected override void OnClosed(EventArgs e)
+    {
+        // OK or Skip can close the form before the countdown ends; its timer ends with it.
+        _timer.Dispose();
+        base.OnClosed(e);
+    }
 	public void UpdateSecondsAmount(int secondsAmount)
 	{
 		// ApplicationName must be set before the form loads. A name containing "skype" in any case

@@ -101,6 +101,7 @@ namespace AdvancedSchedulePro
 				Graphics graph = Graphics.FromImage( img );
 				// draw the background image from right position
 				graph.DrawImage( sourceImg, 0, 0, rcPosition, GraphicsUnit.Pixel);
+				graph.Dispose();
 				// creating a memorystream
 				MemoryStream ms = new MemoryStream();
 				// saving your new image

@@ -307,6 +307,12 @@ namespace AdvancedSchedulePro
                     {
                         Dispatcher.Invoke(this, () =>
                         {
+                            // The form is shared: while it is open, this warning waits for a
+                            // later tick instead of showing it a second time.
+                            if (_powerActionWarningForm.Visible)
+                            {
+                                return;
+                            }
                             task.IsWarningAlreadyHasBeenOpened = true;
                             _powerActionWarningForm.Task = task;
                             _powerActionWarningForm.ShowDialog(this);

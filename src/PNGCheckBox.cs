@@ -205,8 +205,8 @@ namespace AdvancedSchedulePro
             }
             else if (_onMouseDown)
             {
-                if ((_overImage != null) &&
-                    (_checkedOverImage != null))
+                if ((_clickImage != null) &&
+                    (_checkedClickImage != null))
                 {
                     image.Image = _isChecked ? _checkedClickImage : _clickImage;
 
@@ -275,7 +275,7 @@ namespace AdvancedSchedulePro
 
             // MouseUp reaches the control that got MouseDown even when released elsewhere, so the
             // cursor is re-checked against the picture bounds.
-            Point pControlToScreen = image.PointToScreen(image.Location);
+            Point pControlToScreen = PointToScreen(image.Location);
 
             Point screen = Cursor.Position;
             // Bounds are inclusive: a 20-pixel-wide image at screen X 100 accepts X from 100 to

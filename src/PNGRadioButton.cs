@@ -79,8 +79,8 @@ namespace AdvancedSchedulePro
             // A release with no matching left press on this button is ignored.
             if (!_onMouseDown) return;
 
-            // Convert the local coords to screen coords.
-            Point t = image.PointToScreen(image.Location);
+            // Convert the local coords to screen coords; image.Location is in this control's.
+            Point t = PointToScreen(image.Location);
             // Cursor.Position is in screen coordinates, like the converted image origin, so both
             // points compare in the same space.
             Point m = Cursor.Position;
@@ -401,9 +401,9 @@ namespace AdvancedSchedulePro
                 // The value is stored first so that the redraw and the Selected event see the new
                 // state.
                 _isSelected = value;
-                // This runs for false as well as true, and is skipped only while a sibling is
-                // doing the unselecting.
-                if (!_selectionSyncFlag) UnselectAll();
+                // Only a selection unselects the siblings, and not while a sibling is doing the
+                // unselecting.
+                if (_isSelected && !_selectionSyncFlag) UnselectAll();
 
                 ChangeState();
                 // Selected fires every time true is assigned, even if the button was already

@@ -649,6 +649,8 @@ namespace AdvancedSchedulePro
             {
                 this.grdTasksList.Rows[newIndex].Selected = true;
             }
+
+            MainForm.GetInstance().SaveTasksToAppData();
         }
 
         private void MoveUpContextMenuItem_Click(object sender, EventArgs e)

@@ -56,7 +56,7 @@ namespace AdvancedSchedulePro
         public StepWipeFilesControl(bool isEdit, Task task)
             : this()
         {
-            if (isEdit && task.OrganizerInfo != null)
+            if (isEdit && task.WipeInfo != null)
             {
                 SetWipeEntries(task.WipeInfo.WipeEntries);
                 SetPassesNumber(task.WipeInfo.PassesNumber);
@@ -393,6 +393,7 @@ namespace AdvancedSchedulePro
                     grdFilesList.Rows.Add(row);
                 }
             }
+            openFileDialog.Dispose();
         }
 
         private void btnAddDirectory_Click(object sender, EventArgs e)
@@ -410,6 +411,7 @@ namespace AdvancedSchedulePro
                 row.Tag = wipeEntry;
                 grdFilesList.Rows.Add(row);
             }
+            folderDialog.Dispose();
         }
 
         private void btnDelete_Click(object sender, EventArgs e)

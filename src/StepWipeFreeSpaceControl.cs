@@ -50,8 +50,9 @@ namespace AdvancedSchedulePro
 			cklbDrives.Items.Clear();
 			foreach( DriveInfo di in DriveInfo.GetDrives() )
 			{
-				// Network, optical, RAM and unknown drive types are left out.
-				if ( di.DriveType == DriveType.Fixed || di.DriveType == DriveType.Removable)
+				// Network, optical, RAM and unknown drive types are left out, and so are drives
+				// that are not ready, such as a card reader with no card, which have no size.
+				if ( ( di.DriveType == DriveType.Fixed || di.DriveType == DriveType.Removable ) && di.IsReady )
 				{
 					Drive drive = new Drive();
 					// Letter is the first character of the root name; "C:\" becomes "C".
@@ -226,7 +227,7 @@ namespace AdvancedSchedulePro
 			var unit = 1024;
 			int counter = 0;
 			double num = bytes;
-			while ((int)(bytes / unit) > 0)
+			while (bytes / unit >= 1)
 			{
 				num = (double)bytes / unit;
 				counter++;

@@ -21,6 +21,7 @@ namespace AdvancedSchedulePro
         private StepWipeFilesControl _stepWipeFilesControl;
         private StepWipeFreeSpaceControl _stepWipeFreeSpaceControl;
         private StepScheduleControl _stepScheduleControl;
+        private List<ActionBase> _actionsBeforeEdit;
         private Point _clickedPoint;
         private bool _isDragging;
         private IContainer components;
@@ -46,6 +47,7 @@ namespace AdvancedSchedulePro
             // In edit mode the given task is changed in place, so the caller's object changes when
             // Finish is pressed. In new mode a fresh Task is created.
             this.Task = isEdit ? task : new Task();
+            _actionsBeforeEdit = this.Task.Actions;
             pbHeader.Image = isEdit ? Properties.Resources.HeaderEditTask : Properties.Resources.HeaderNewTask;
             _stepSelectControl = new StepSelectControl(isEdit, this.Task);
             _stepOrganizerControl = new StepOrganizerControl(isEdit, task);
@@ -60,6 +62,11 @@ namespace AdvancedSchedulePro
             base.OnClosed(e);
             // Runs after the base close handling, whether the wizard was finished or cancelled.
             _stepOrganizerControl.HandleControlClose();
+            // The schedule page needs the chosen actions on the Task; a cancelled edit takes them back.
+            if (DialogResult != DialogResult.OK)
+            {
+                Task.Actions = _actionsBeforeEdit;
+            }
         }
 
         /// <summary>
@@ -109,7 +116,7 @@ namespace AdvancedSchedulePro
                 case 4:
                     {
                         // Copies the current action choice onto the Task before the schedule page
-                        // updates, since that page holds this same Task.
+                        // updates, since that page holds this same Task. OnClosed undoes it on cancel.
                         Task.Actions = _stepSelectControl.ChoosedActions;
                         Task.Actions.ForEach(a => a.Task = Task);
                         _stepScheduleControl.UpdateControlsVisibility();

@@ -142,6 +142,33 @@ namespace AdvancedSchedulePro.Tests
         }
     
         [Fact]
+        public void WarningsOfTwoTasksAtOnceOpenOneAfterTheOther()
+        {
+            Task first = Tasks.New("lock 1", ScheduleMode.AT_INTERVAL, PeriodMode.EVERY_DAY, new LockAction());
+            Task second = Tasks.New("lock 2", ScheduleMode.AT_INTERVAL, PeriodMode.EVERY_DAY, new LockAction());
+            foreach (Task task in new[] { first, second })
+            {
+                task.WarningVisibilityFlag = true;
+                task.ActivationDate = DateTime.Now.AddSeconds(-580);
+            }
+            MainForm mainForm = UI.MainFormWith(first, second);
+            List<string> warned = new List<string>();
+            Action<Form> answer = null;
+            answer = form =>
+            {
+                PowerActionWarningForm warning = (PowerActionWarningForm)form;
+                warned.Add(warning.Task.Name);
+                UI.WhenOpen(f => f is PowerActionWarningForm && !warned.Contains(((PowerActionWarningForm)f).Task.Name), answer);
+                UI.Click(warning, "btnOk");
+            };
+            UI.WhenOpen(f => f is PowerActionWarningForm, answer);
+            Tick(mainForm);
+            Assert.True(UI.PumpUntil(() => warned.Count == 2));
+            Assert.Equal(new[] { "lock 1", "lock 2" }, warned.OrderBy(n => n));
+            mainForm.Close();
+        }
+
+        [Fact]
         public void TaskDueWhileTheSecondQueuedTaskRunsWaitsForIt()
         {
             StartFake(Home, "chrome");

@@ -80,6 +80,35 @@ namespace AdvancedSchedulePro.Tests
         }
 
         [Fact]
+        public void EditShowsTheSavedWipeEntriesAndCancelKeepsTheActions()
+        {
+            Task task = Tasks.New("Wipe", ScheduleMode.AFTER_TIME_EXPIRES, PeriodMode.ONCE, new FSWipeFilesAction());
+            task.OrganizerInfo = null;
+            task.WipeInfo.PassesNumber = 3;
+            task.WipeInfo.WipeEntries.Add(new WipeEntry { FileSystemEntryType = FileSystemEntryType.FILE, Path = Path.Combine(Home, "secret.bin") });
+            ActionBase wipe = task.Actions.Single();
+            MainForm mainForm = UI.MainFormWith(task);
+            UI.WhenOpen<TaskAddEditForm>(wizard =>
+            {
+                StepWipeFilesControl page = UI.Get<StepWipeFilesControl>(wizard, "_stepWipeFilesControl");
+                Assert.Equal(Path.Combine(Home, "secret.bin"), page.GetWipeEntries().Single().Path);
+                Assert.Equal(3, page.GetPassesNumber());
+
+                // The schedule page is reached with another action chosen, then the edit is cancelled.
+                StepSelectControl select = UI.Get<StepSelectControl>(wizard, "_stepSelectControl");
+                Leaf(select, "File System cleanup", "Wipe files and folders").Checked = false;
+                Leaf(select, "Power actions", "Shutdown").Checked = true;
+                UI.Click(wizard, "btnNext");
+                UI.Click(wizard, "btnCancel");
+            });
+            Grid(mainForm).CurrentCell = Grid(mainForm).Rows[0].Cells[1];
+            UI.Call(TasksPanel(mainForm), "grdTasksList_CellMouseDoubleClick", null, new DataGridViewCellMouseEventArgs(1, 0, 5, 5, new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0)));
+
+            Assert.Same(wipe, task.Actions.Single());
+            mainForm.Close();
+        }
+
+        [Fact]
         public void DeleteKeyRemovesTheSelectedTasksAfterConfirmation()
         {
             MainForm mainForm = UI.MainFormWith(Tasks.New("A", ScheduleMode.AFTER_TIME_EXPIRES, PeriodMode.ONCE, new LockAction()),
@@ -131,6 +160,9 @@ namespace AdvancedSchedulePro.Tests
 
             Assert.Equal(new[] { "B", "A" }, mainForm.Tasks.Select(t => t.Name));
             Assert.Equal("B", Row(Grid(mainForm), 0)[0]);
+            // Saved at once, like every other edit, not only when the program closes.
+            StoreObject saved = (StoreObject)SerializationUtils.Deserialize(File.ReadAllBytes(Path.Combine(AppDataDir, "tasks.dat")));
+            Assert.Equal(new[] { "B", "A" }, saved.Tasks.Select(t => t.Name));
             mainForm.Close();
         }
 
@@ -232,6 +264,12 @@ namespace AdvancedSchedulePro.Tests
         {
             StepWipeFilesControl page = new StepWipeFilesControl(false, null);
             Assert.True(page.IsValidationSuccess());
+        }
+
+        [Fact]
+        public void DriveSizesShowInTheirLargestUnit()
+        {
+            Assert.Equal(string.Format("{0:0.00} TB", 3.0), UI.Call(new Drive(), "FormatBytes", (float)(3L << 40)));
         }
     }
 }
