@@ -307,9 +307,9 @@ namespace AdvancedSchedulePro
                     {
                         Dispatcher.Invoke(this, () =>
                         {
-                            // The form is shared: while it is open, this warning waits for a
-                            // later tick instead of showing it a second time.
-                            if (_powerActionWarningForm.Visible)
+                            // The form is shared: while it is open as a dialog, this warning
+                            // waits for a later tick instead of showing it a second time.
+                            if (_powerActionWarningForm.Modal)
                             {
                                 return;
                             }
@@ -322,8 +322,11 @@ namespace AdvancedSchedulePro
                     ThreadPool.QueueUserWorkItem(callback);
                 }
                 // Runs on every tick while the warning applies, even after the dialog is open, so
-                // its countdown follows the schedule.
-                _powerActionWarningForm.UpdateSecondsAmount(powerManageCmdTimeoutSec);
+                // its countdown follows the schedule; an open dialog follows only its own task.
+                if (!_powerActionWarningForm.Modal || _powerActionWarningForm.Task == task)
+                {
+                    _powerActionWarningForm.UpdateSecondsAmount(powerManageCmdTimeoutSec);
+                }
 
 
             }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Data.SQLite;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -146,17 +147,22 @@ namespace AdvancedSchedulePro.Tests
         {
             Task first = Tasks.New("lock 1", ScheduleMode.AT_INTERVAL, PeriodMode.EVERY_DAY, new LockAction());
             Task second = Tasks.New("lock 2", ScheduleMode.AT_INTERVAL, PeriodMode.EVERY_DAY, new LockAction());
-            foreach (Task task in new[] { first, second })
-            {
-                task.WarningVisibilityFlag = true;
-                task.ActivationDate = DateTime.Now.AddSeconds(-580);
-            }
+            first.ActivationDate = DateTime.Now.AddSeconds(-580);
+            second.ActivationDate = DateTime.Now.AddSeconds(-570);
+            first.WarningVisibilityFlag = second.WarningVisibilityFlag = true;
             MainForm mainForm = UI.MainFormWith(first, second);
             List<string> warned = new List<string>();
+            List<string> otherCountdown = new List<string>();
             Action<Form> answer = null;
             answer = form =>
             {
+                // Each warning counts down to its own task's run.
                 PowerActionWarningForm warning = (PowerActionWarningForm)form;
+                Func<int> shown = () => int.Parse(Regex.Match(UI.Get<Label>(warning, "lblMessage").Text, "in (\\d+) seconds").Groups[1].Value);
+                if (!UI.PumpUntil(() => Math.Abs(shown() - warning.Task.ActivationDate.AddMinutes(10).Subtract(DateTime.Now).TotalSeconds) < 2, 2500))
+                {
+                    otherCountdown.Add(warning.Task.Name);
+                }
                 warned.Add(warning.Task.Name);
                 UI.WhenOpen(f => f is PowerActionWarningForm && !warned.Contains(((PowerActionWarningForm)f).Task.Name), answer);
                 UI.Click(warning, "btnOk");
@@ -165,6 +171,7 @@ namespace AdvancedSchedulePro.Tests
             Tick(mainForm);
             Assert.True(UI.PumpUntil(() => warned.Count == 2));
             Assert.Equal(new[] { "lock 1", "lock 2" }, warned.OrderBy(n => n));
+            Assert.Empty(otherCountdown);
             mainForm.Close();
         }
 
