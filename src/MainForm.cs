@@ -7,7 +7,6 @@ using AdvancedSchedulePro.Properties;
 using System.Threading;
 using System.Globalization;
 using System.IO;
-using Utils = AdvancedSchedulePro;
 
 namespace AdvancedSchedulePro
 {
@@ -71,28 +70,28 @@ namespace AdvancedSchedulePro
 
 
 
-            bool openRecentTasksOnStartup = Utils.AppDataUserSettingsUtils.ReadValue<Boolean>("OpenRecentTasksOnStartup", true);
+            bool openRecentTasksOnStartup = AppDataUserSettingsUtils.ReadValue<Boolean>("OpenRecentTasksOnStartup", true);
             if (openRecentTasksOnStartup)
             {
                 LoadTasksFromAppData();
             }
 
             // The startup registration is brought in line with the setting at every launch.
-            bool runOnStartup = Utils.AppDataUserSettingsUtils.ReadValue<Boolean>("RunOnStartup", true);
+            bool runOnStartup = AppDataUserSettingsUtils.ReadValue<Boolean>("RunOnStartup", true);
             if (runOnStartup)
             {
-                Utils.CommonUtils.AddApplicationToStartup();
+                CommonUtils.AddApplicationToStartup();
             }
             else
             {
-                Utils.CommonUtils.RemoveApplicationFromStartup();
+                CommonUtils.RemoveApplicationFromStartup();
             }
 
 
             LicenseResult licenseResult;
             bool licenseForce;
             DateTime trialActivationDate;
-            Utils.LUtils.GetTrialLicensingInfo(out licenseResult, out licenseForce, out trialActivationDate);
+            LUtils.GetTrialLicensingInfo(out licenseResult, out licenseForce, out trialActivationDate);
         }
 
         #endregion
@@ -104,7 +103,7 @@ namespace AdvancedSchedulePro
         void UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             string errorMsg = e.ExceptionObject.ToString();
-            Utils.CommonUtils.LogError(errorMsg);
+            CommonUtils.LogError(errorMsg);
         }
 
         protected override void OnLoad(EventArgs e)
@@ -112,7 +111,7 @@ namespace AdvancedSchedulePro
             base.OnLoad(e);
 
             string ipInfoReadErrorMsg;
-            LicenseResult commonLicenseResult = Utils.LUtils.CheckForLicense(out ipInfoReadErrorMsg);
+            LicenseResult commonLicenseResult = LUtils.CheckForLicense(out ipInfoReadErrorMsg);
 
             // The designer sets Opacity to 0, so the form starts hidden in the tray. Only
             // ExecuteBringToFrontCommand sets Opacity to 1.
@@ -352,13 +351,13 @@ namespace AdvancedSchedulePro
 
             try
             {
-                string appDataFolder = Utils.CommonUtils.GetAppDataDir();
+                string appDataFolder = CommonUtils.GetAppDataDir();
                 string destinationFile = Path.Combine(appDataFolder, "tasks.dat");
                 if (File.Exists(destinationFile))
                 {
                     byte[] storedData = File.ReadAllBytes(destinationFile);
 
-                    StoreObject storeObject = (StoreObject)Utils.SerializationUtils.Deserialize(storedData);
+                    StoreObject storeObject = (StoreObject)SerializationUtils.Deserialize(storedData);
 
 
                     foreach (Task t in storeObject.Tasks)
@@ -382,7 +381,7 @@ namespace AdvancedSchedulePro
                         {
                             // Expired one-shot tasks are switched off, and if still Awaiting are
                             // marked Skipped. Expired cyclic tasks stay active.
-                            bool isCycleExecution = Utils.CommonUtils.IsCycleExecution(t);
+                            bool isCycleExecution = CommonUtils.IsCycleExecution(t);
                             if (!isCycleExecution)
                             {
                                 t.IsActive = false;
@@ -434,7 +433,7 @@ namespace AdvancedSchedulePro
             }
             catch (Exception ex)
             {
-                Utils.CommonUtils.LogError(ex.ToString());
+                CommonUtils.LogError(ex.ToString());
             }
 
         }
@@ -447,19 +446,19 @@ namespace AdvancedSchedulePro
         {
             try
             {
-                string appDataFolder = Utils.CommonUtils.GetAppDataDir();
+                string appDataFolder = CommonUtils.GetAppDataDir();
 
                 string destinationFile = Path.Combine(appDataFolder, "tasks.dat");
 
                 StoreObject storeObject = new StoreObject();
                 storeObject.Tasks = this.Tasks;
 
-                byte[] bytes = Utils.SerializationUtils.Serialize(storeObject);
+                byte[] bytes = SerializationUtils.Serialize(storeObject);
                 File.WriteAllBytes(destinationFile, bytes);
             }
             catch (Exception ex)
             {
-                Utils.CommonUtils.LogError(ex.ToString());
+                CommonUtils.LogError(ex.ToString());
             }
 
         }
@@ -479,7 +478,7 @@ namespace AdvancedSchedulePro
                 this.Opacity = 1;
                 this.Visible = true;
 
-                Utils.GUIUtils.ForceForegroundWindow(this.Handle);
+                GUIUtils.ForceForegroundWindow(this.Handle);
 
                 this.BringToFront();
                 this.Activate();
@@ -506,18 +505,18 @@ namespace AdvancedSchedulePro
                 }
             }
 
-            int stat1 = 0;
-            int stat2 = 0;
-            int stat3 = 0;
-            int stat4 = 0;
+            int todayPerformed = 0;
+            int yesterdayPerformed = 0;
+            int weekPerformed = 0;
+            int monthPerformed = 0;
 
 
-            Utils.StatisticUtils.GetStatisticPerMonth(out stat1, out stat2, out stat3, out stat4);
+            StatisticUtils.GetStatisticPerMonth(out todayPerformed, out yesterdayPerformed, out weekPerformed, out monthPerformed);
 
 
-            string recentExecutionTaskName = (string)Utils.AppDataUserSettingsUtils.ReadValue("RecentTaskName", string.Empty);
+            string recentExecutionTaskName = AppDataUserSettingsUtils.ReadValue("RecentTaskName", string.Empty);
             recentExecutionTaskName = (!string.IsNullOrEmpty(recentExecutionTaskName)) ? recentExecutionTaskName : "n/a";
-            DateTime recentExecutionDate = (DateTime)Utils.AppDataUserSettingsUtils.ReadValue("RecentTaskDate", DateTime.MinValue);
+            DateTime recentExecutionDate = AppDataUserSettingsUtils.ReadValue("RecentTaskDate", DateTime.MinValue);
             // A fixed en-US culture keeps the month abbreviation the same on any locale. MinValue
             // means no run was recorded, shown as "n/a".
             string recentExecutionDateStr = (recentExecutionDate > DateTime.MinValue) ? recentExecutionDate.ToString("MMM dd, yyyy HH:mm:ss", new CultureInfo("en-US")) : "n/a";
@@ -537,13 +536,13 @@ namespace AdvancedSchedulePro
             template = template.Replace("{inactive}", inactiveCount.ToString());
             template = template.Replace("{recent_execution_task_name}", recentExecutionTaskName);
             template = template.Replace("{recent_execution_date}", recentExecutionDateStr);
-            template = template.Replace("{recent_fail_flag}", (bool)Utils.AppDataUserSettingsUtils.ReadValue("RecentTaskAbortFlag", false) ? "(aborted)" : string.Empty);
-            template = template.Replace("{today_performed}", stat1.ToString());
-            template = template.Replace("{yesterday_performed}", stat2.ToString());
-            template = template.Replace("{week_performed}", stat3.ToString());
-            template = template.Replace("{month_performed}", stat4.ToString());
+            template = template.Replace("{recent_fail_flag}", AppDataUserSettingsUtils.ReadValue("RecentTaskAbortFlag", false) ? "(aborted)" : string.Empty);
+            template = template.Replace("{today_performed}", todayPerformed.ToString());
+            template = template.Replace("{yesterday_performed}", yesterdayPerformed.ToString());
+            template = template.Replace("{week_performed}", weekPerformed.ToString());
+            template = template.Replace("{month_performed}", monthPerformed.ToString());
 
-            string appDataFolder = Utils.CommonUtils.GetAppDataDir();
+            string appDataFolder = CommonUtils.GetAppDataDir();
             string destinationFile = Path.Combine(appDataFolder, "summary.html");
             // The file is written before the summary panel is asked to refresh.
             File.WriteAllText(destinationFile, template);
@@ -642,7 +641,7 @@ namespace AdvancedSchedulePro
                     });
 
 
-                    bool checkVersionOnStartup = Utils.AppDataUserSettingsUtils.ReadValue<Boolean>("CheckForNewVersionOnStartup", true);
+                    bool checkVersionOnStartup = AppDataUserSettingsUtils.ReadValue<Boolean>("CheckForNewVersionOnStartup", true);
                     if (checkVersionOnStartup)
                     {
                         ((AboutPanel)_panels[NavPanel.About]).MakeExternalVersionCheckRequest();
@@ -692,9 +691,9 @@ namespace AdvancedSchedulePro
                         t.TaskExecutionStep = TaskExecutionStep.Awaiting;
                         t.ActivationDate = DateTime.Now;
 
-                        Utils.AppDataUserSettingsUtils.WriteValue("RecentTaskName", t.Name);
-                        Utils.AppDataUserSettingsUtils.WriteValue("RecentTaskDate", DateTime.Now);
-                        Utils.AppDataUserSettingsUtils.WriteValue("RecentTaskAbortFlag", true);
+                        AppDataUserSettingsUtils.WriteValue("RecentTaskName", t.Name);
+                        AppDataUserSettingsUtils.WriteValue("RecentTaskDate", DateTime.Now);
+                        AppDataUserSettingsUtils.WriteValue("RecentTaskAbortFlag", true);
                         RefreshMainSummaryInfo();
 
                     }
@@ -765,7 +764,7 @@ namespace AdvancedSchedulePro
             Dispatcher.Invoke(this, () =>
             {
 
-                bool isCycleExecution = Utils.CommonUtils.IsCycleExecution(e.Task);
+                bool isCycleExecution = CommonUtils.IsCycleExecution(e.Task);
 
                 switch (e.TaskState)
                 {
@@ -791,9 +790,9 @@ namespace AdvancedSchedulePro
                     trayIcon.ShowBalloonTip(1);
                 }
 
-                Utils.AppDataUserSettingsUtils.WriteValue("RecentTaskName", e.Task.Name);
-                Utils.AppDataUserSettingsUtils.WriteValue("RecentTaskDate", DateTime.Now);
-                Utils.AppDataUserSettingsUtils.WriteValue("RecentTaskAbortFlag", e.TaskState == TaskState.ABORTED);
+                AppDataUserSettingsUtils.WriteValue("RecentTaskName", e.Task.Name);
+                AppDataUserSettingsUtils.WriteValue("RecentTaskDate", DateTime.Now);
+                AppDataUserSettingsUtils.WriteValue("RecentTaskAbortFlag", e.TaskState == TaskState.ABORTED);
 
                 ((ScheduledTasksPanel)this._panels[NavPanel.ScheduledTasks]).RefreshCurrentTaskInList(e.Task);
                 ((ScheduledTasksPanel)this._panels[NavPanel.ScheduledTasks]).RefreshTasksTimeStatus();
@@ -815,7 +814,7 @@ namespace AdvancedSchedulePro
             PowerActionWarningForm power = (PowerActionWarningForm)sender;
             Task task = power.Task;
             task.IsWarningAbortPending = true;
-            bool isCycleExecution = Utils.CommonUtils.IsCycleExecution(task);
+            bool isCycleExecution = CommonUtils.IsCycleExecution(task);
 
             if (isCycleExecution)
             {
@@ -827,9 +826,9 @@ namespace AdvancedSchedulePro
                 task.TaskExecutionStep = TaskExecutionStep.Aborted;
                 task.IsWarningAlreadyHasBeenOpened = false;
 
-                Utils.AppDataUserSettingsUtils.WriteValue("RecentTaskName", task.Name);
-                Utils.AppDataUserSettingsUtils.WriteValue("RecentTaskDate", DateTime.Now);
-                Utils.AppDataUserSettingsUtils.WriteValue("RecentTaskAbortFlag", true);
+                AppDataUserSettingsUtils.WriteValue("RecentTaskName", task.Name);
+                AppDataUserSettingsUtils.WriteValue("RecentTaskDate", DateTime.Now);
+                AppDataUserSettingsUtils.WriteValue("RecentTaskAbortFlag", true);
             }
 
 
@@ -889,7 +888,7 @@ namespace AdvancedSchedulePro
             try
             {
                 // Hides to the tray by default. If reading the setting fails, the form is closed.
-                bool minimizeOnClose = Utils.AppDataUserSettingsUtils.ReadValue<Boolean>("MinimizeOnClose", true);
+                bool minimizeOnClose = AppDataUserSettingsUtils.ReadValue<Boolean>("MinimizeOnClose", true);
                 if (minimizeOnClose)
                 {
                     this.Visible = false;
@@ -901,7 +900,7 @@ namespace AdvancedSchedulePro
             }
             catch (Exception ex)
             {
-                Utils.CommonUtils.LogError(ex.ToString());
+                CommonUtils.LogError(ex.ToString());
                 this.Close();
             }
         }
@@ -936,7 +935,7 @@ namespace AdvancedSchedulePro
 
         void btnBuy_Click(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            Utils.CommonUtils.BrowseBuyLink();
+            CommonUtils.BrowseBuyLink();
         }
 
 
@@ -946,14 +945,14 @@ namespace AdvancedSchedulePro
             settings.ShowDialog();
 
             // Reapplies the startup setting after the user may have changed it in the dialog.
-            bool runOnStartup = Utils.AppDataUserSettingsUtils.ReadValue<Boolean>("RunOnStartup", true);
+            bool runOnStartup = AppDataUserSettingsUtils.ReadValue<Boolean>("RunOnStartup", true);
             if (runOnStartup)
             {
-                Utils.CommonUtils.AddApplicationToStartup();
+                CommonUtils.AddApplicationToStartup();
             }
             else
             {
-                Utils.CommonUtils.RemoveApplicationFromStartup();
+                CommonUtils.RemoveApplicationFromStartup();
             }
         }
 
