@@ -32,13 +32,13 @@ namespace AdvancedSchedulePro
 				// false. Per-profile failures are swallowed, so one locked profile does not stop
 				// the others.
 				string[] ffProfiles = Directory.GetDirectories( ffProfilesFolder );
-				foreach ( string ffPofile in ffProfiles )
+				foreach ( string ffProfile in ffProfiles )
 				{
-					string ffDowanloadFilePath;
+					string ffDownloadFilePath;
 					try
 					{	
-						ffDowanloadFilePath = Path.Combine( ffPofile, "downloads.sqlite" );
-						File.Delete( ffDowanloadFilePath );
+						ffDownloadFilePath = Path.Combine( ffProfile, "downloads.sqlite" );
+						File.Delete( ffDownloadFilePath );
 					}
 					catch{}
 				}

@@ -32,12 +32,12 @@ namespace AdvancedSchedulePro
 					Environment.SpecialFolder.LocalApplicationData ),
 					@"Mozilla\Firefox\Profiles" );
 				string[] ffProfiles = Directory.GetDirectories( ffProfilesFolder );
-				foreach ( string ffPofile in ffProfiles )
+				foreach ( string ffProfile in ffProfiles )
 				{
 					string ffInternetCacheFolder;
 					try
 					{	
-						ffInternetCacheFolder = Path.Combine( ffPofile, "Cache" );
+						ffInternetCacheFolder = Path.Combine( ffProfile, "Cache" );
 						CommonUtils.EmptyFolderRecursive( ffInternetCacheFolder );
 					}
 					catch{}

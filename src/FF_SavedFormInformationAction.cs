@@ -32,13 +32,13 @@ namespace AdvancedSchedulePro
 				// Same profile walk as the download history action, deleting formhistory.sqlite in
 				// each profile instead.
 				string[] ffProfiles = Directory.GetDirectories( ffProfilesFolder );
-				foreach ( string ffPofile in ffProfiles )
+				foreach ( string ffProfile in ffProfiles )
 				{
-					string ffDowanloadFilePath;
+					string ffFormHistoryFilePath;
 					try
 					{	
-						ffDowanloadFilePath = Path.Combine( ffPofile, "formhistory.sqlite" );
-						File.Delete( ffDowanloadFilePath );
+						ffFormHistoryFilePath = Path.Combine( ffProfile, "formhistory.sqlite" );
+						File.Delete( ffFormHistoryFilePath );
 					}
 					catch {}
 				}

@@ -38,11 +38,11 @@ namespace AdvancedSchedulePro
 				if (Directory.Exists(fontCacheFolder))
 				{
 					//Seek all the latest Cache Files
-					string[] fcasv = Directory.GetFiles(
+					string[] cacheFiles = Directory.GetFiles(
 						fontCacheFolder,"AdobeFnt*.lst");
 					// One file that cannot be deleted ends the whole action with false and leaves
 					// fntcache.dat in place.
-					foreach( string fn in fcasv )
+					foreach( string fn in cacheFiles )
 						//Delete them
 						File.Delete(fn);
 				}

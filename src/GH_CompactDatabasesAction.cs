@@ -23,22 +23,22 @@ public class GH_CompactDatabasesAction : ActionBase
 		bool retVal = false;
 		try
 		{
-			List<string> dbsToDel = new List<string>();
-			dbsToDel.Add("Archived History");
-			dbsToDel.Add("Cookies");
-			dbsToDel.Add("Extension Cookies");
-			dbsToDel.Add("Favicons");
-			dbsToDel.Add("History");
-			dbsToDel.Add("Login Data");
-			dbsToDel.Add("Network Action Predictor");
-			dbsToDel.Add("QuotaManager");
-			dbsToDel.Add("Shortcuts");
-			dbsToDel.Add("Top Sites");
-			dbsToDel.Add("Web Data");
+			List<string> dbsToCompact = new List<string>();
+			dbsToCompact.Add("Archived History");
+			dbsToCompact.Add("Cookies");
+			dbsToCompact.Add("Extension Cookies");
+			dbsToCompact.Add("Favicons");
+			dbsToCompact.Add("History");
+			dbsToCompact.Add("Login Data");
+			dbsToCompact.Add("Network Action Predictor");
+			dbsToCompact.Add("QuotaManager");
+			dbsToCompact.Add("Shortcuts");
+			dbsToCompact.Add("Top Sites");
+			dbsToCompact.Add("Web Data");
 			// Only the Default profile folder is touched.
 			string userDataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), @"Google\Chrome\User Data\Default");
 			string dbFile;
-			foreach (string name in dbsToDel)
+			foreach (string name in dbsToCompact)
 			{
 				// Each database has its own try, so a missing or locked file does not stop the
 				// rest. Execute still returns true even if every one fails.

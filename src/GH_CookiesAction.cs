@@ -22,12 +22,12 @@ namespace AdvancedSchedulePro
 
 			try
 			{
-				string derDefaultUserPath = Path.Combine(
+				string defaultUserPath = Path.Combine(
 					Environment.GetFolderPath( 
 					Environment.SpecialFolder.LocalApplicationData ),
 					@"Google\Chrome\User Data\Default" );
 
-				string cookiesFilePath = Path.Combine( derDefaultUserPath , "Cookies" );
+				string cookiesFilePath = Path.Combine( defaultUserPath , "Cookies" );
 				// Only the Default profile's Cookies database is passed to
 				// CommonUtils.ClearGHTable; other Chrome profiles are left as they are.
 				CommonUtils.ClearGHTable( cookiesFilePath, "cookies" );

@@ -24,13 +24,13 @@ namespace AdvancedSchedulePro
             try
             {
                 Guid Downloads = new Guid("A520A1A4-1780-4FF6-BD18-167343C5AF16");
-                string dp = CommonUtils.GetKnownFolderPath(Downloads);
+                string downloadsPath = CommonUtils.GetKnownFolderPath(Downloads);
 
-                string s1 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Microsoft\\Internet Explorer\\DOMStore");
-                string s2 = Path.Combine(dp, "Microsoft\\Internet Explorer\\DOMStore");
+                string localDomStorePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Microsoft\\Internet Explorer\\DOMStore");
+                string downloadsDomStorePath = Path.Combine(downloadsPath, "Microsoft\\Internet Explorer\\DOMStore");
 
-                CommonUtils.EmptyFolderRecursive(s1);
-                CommonUtils.EmptyFolderRecursive(s2);
+                CommonUtils.EmptyFolderRecursive(localDomStorePath);
+                CommonUtils.EmptyFolderRecursive(downloadsDomStorePath);
 
                 result = true;
             }

@@ -369,8 +369,8 @@ namespace AdvancedSchedulePro
 
                         if (!expired)
                         {
-                            DateTime currenyDT = DateTime.Now;
-                            if (currenyDT > t.NextExecutionDate.Value.AddSeconds(60))
+                            DateTime currentDT = DateTime.Now;
+                            if (currentDT > t.NextExecutionDate.Value.AddSeconds(60))
                             {
                                 expired = true;
                             }

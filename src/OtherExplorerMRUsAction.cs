@@ -41,20 +41,20 @@ namespace AdvancedSchedulePro
                 {
                     // Opened writable (second argument true) because DeleteValue needs write
                     // access; null means this user has no such key.
-                    RegistryKey doFindSpecMRURegKey = Registry.CurrentUser.OpenSubKey(MRU_REG_PATH + @"\StreamMRU", true);
-                    if (doFindSpecMRURegKey != null)
+                    RegistryKey streamMRURegKey = Registry.CurrentUser.OpenSubKey(MRU_REG_PATH + @"\StreamMRU", true);
+                    if (streamMRURegKey != null)
                     {
-                        string[] doFindSpecMRURegKeyValueNames = doFindSpecMRURegKey.GetValueNames();
-                        foreach (string doFindSpecMRURegKeyValueName in doFindSpecMRURegKeyValueNames)
+                        string[] streamMRURegKeyValueNames = streamMRURegKey.GetValueNames();
+                        foreach (string streamMRURegKeyValueName in streamMRURegKeyValueNames)
                         {
                             // Every value is deleted except one named "(Default)", compared in any
                             // letter case.
-                            if (doFindSpecMRURegKeyValueName.ToLower() != "(Default)".ToLower())
+                            if (streamMRURegKeyValueName.ToLower() != "(Default)".ToLower())
                             {
-                                doFindSpecMRURegKey.DeleteValue(doFindSpecMRURegKeyValueName);
+                                streamMRURegKey.DeleteValue(streamMRURegKeyValueName);
                             }
                         }
-                        doFindSpecMRURegKey.Close();
+                        streamMRURegKey.Close();
                     }
                 }
 
@@ -64,11 +64,11 @@ namespace AdvancedSchedulePro
                     if (docFindSpecRegKey != null)
                     {
                         string[] docFindSpecRegKeyValueNames = docFindSpecRegKey.GetValueNames();
-                        foreach(string docFindSpeRegKeyValueName in docFindSpecRegKeyValueNames)
+                        foreach(string docFindSpecRegKeyValueName in docFindSpecRegKeyValueNames)
                         {
-                            if(docFindSpeRegKeyValueName.ToLower() != "(Default)".ToLower())
+                            if(docFindSpecRegKeyValueName.ToLower() != "(Default)".ToLower())
                             {
-                                docFindSpecRegKey.DeleteValue(docFindSpeRegKeyValueName);
+                                docFindSpecRegKey.DeleteValue(docFindSpecRegKeyValueName);
                             }
                         }
                         docFindSpecRegKey.Close();
@@ -81,11 +81,11 @@ namespace AdvancedSchedulePro
                     if (findComputerMRURegKey != null)
                     {
                         string[] findComputerMRURegKeyValueNames = findComputerMRURegKey.GetValueNames();
-                        foreach (string findCompMRURegKeyValueName in findComputerMRURegKeyValueNames)
+                        foreach (string findComputerMRURegKeyValueName in findComputerMRURegKeyValueNames)
                         {
-                            if (findCompMRURegKeyValueName.ToLower() != "(Default)".ToLower())
+                            if (findComputerMRURegKeyValueName.ToLower() != "(Default)".ToLower())
                             {
-                                findComputerMRURegKey.DeleteValue(findCompMRURegKeyValueName);
+                                findComputerMRURegKey.DeleteValue(findComputerMRURegKeyValueName);
                             }
                         }
                         findComputerMRURegKey.Close();
@@ -98,11 +98,11 @@ namespace AdvancedSchedulePro
                     if (printerPortsMRURegKey != null)
                     {
                         string[] printerPortsMRURegKeyValueNames = printerPortsMRURegKey.GetValueNames();
-                        foreach (string prnPortsMRUKeyValuevalueName in printerPortsMRURegKeyValueNames)
+                        foreach (string printerPortsMRURegKeyValueName in printerPortsMRURegKeyValueNames)
                         {
-                            if (prnPortsMRUKeyValuevalueName.ToLower() != "(Default)".ToLower())
+                            if (printerPortsMRURegKeyValueName.ToLower() != "(Default)".ToLower())
                             {
-                                printerPortsMRURegKey.DeleteValue(prnPortsMRUKeyValuevalueName);
+                                printerPortsMRURegKey.DeleteValue(printerPortsMRURegKeyValueName);
                             }
                         }
                         printerPortsMRURegKey.Close();

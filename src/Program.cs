@@ -30,14 +30,14 @@ namespace AdvancedSchedulePro
 				{
 					// A missing second argument throws here and is swallowed, so nothing is
 					// stored.
-					string exePath2 = args[1].Replace("?", " ");
+					string exePath = args[1].Replace("?", " ");
 
 					var subKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\PC Cleanup Scheduler", RegistryKeyPermissionCheck.ReadWriteSubTree);
 					if (subKey == null)
 					{
 						subKey = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\PC Cleanup Scheduler");
 					}
-					subKey.SetValue("ExePath", exePath2);
+					subKey.SetValue("ExePath", exePath);
 					subKey.Close();
 				}
 				catch { }

@@ -75,13 +75,13 @@ namespace AdvancedSchedulePro
         public void RefreshUserInterfaceValues()
         {
             // Check if vertical scroll visible
-            var isVScrolVisible = this.IsGridVScrollVisible();
+            var isVScrollVisible = this.IsGridVScrollVisible();
 
-            this.lblHeaderScroll.Visible = isVScrolVisible;
+            this.lblHeaderScroll.Visible = isVScrollVisible;
             // Header widths line up with the grid's right edge at x = 459. With a scrollbar, 378 +
             // 64 leaves room for the 15 px scroll header at 444. Without one, 378 + 80 = 458
             // covers the gap.
-            this.lblHeaderStatus.Width = isVScrolVisible ? 64 : 80;
+            this.lblHeaderStatus.Width = isVScrollVisible ? 64 : 80;
         }
 
         /// <summary>
@@ -167,10 +167,10 @@ namespace AdvancedSchedulePro
 
                 // Create new row and add to DataGridView.
                 var newRow = new DataGridViewRow();
-                string startTime = (newTask.IsActive) ? "Active" : "Not Active";
+                string isActive = (newTask.IsActive) ? "Active" : "Not Active";
 
                 // Time and step cells stay empty until the next status refresh.
-                newRow.CreateCells(this.grdTasksList, Properties.Resources.ActionIcon, newTask.Name, startTime, String.Empty, String.Empty);
+                newRow.CreateCells(this.grdTasksList, Properties.Resources.ActionIcon, newTask.Name, isActive, String.Empty, String.Empty);
                 newRow.Tag = newTask;
 
                 this.grdTasksList.Rows.Add(newRow);

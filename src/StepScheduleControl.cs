@@ -14,8 +14,8 @@ namespace AdvancedSchedulePro
         /// </summary>
         private const int H_AFTER_MAX_VALUE = 99;
         private const int H_INTERVAL_MAX_VALUE = 23;
-        private const int MMIN_VALUE = 0;
-        private const int MMAX_VALUE = 59;
+        private const int M_MIN_VALUE = 0;
+        private const int M_MAX_VALUE = 59;
         private const int TIMER_INTERVAL = 50;
         /// <summary>
         /// The number of ticks the hold pause counts, at TIMER_INTERVAL ms each, before repeating
@@ -900,20 +900,20 @@ namespace AdvancedSchedulePro
             }
             set
             {
-                RadioButton choosedRadionButton = null;
+                RadioButton chosenRadioButton = null;
                 if (value == PeriodMode.ONCE)
                 {
-                    choosedRadionButton = rbOnce;
+                    chosenRadioButton = rbOnce;
                 }
                 else if (value == PeriodMode.EVERY_DAY)
                 {
-                    choosedRadionButton = rbEveryDay;
+                    chosenRadioButton = rbEveryDay;
                 }
                 else
                 {
-                    choosedRadionButton = rbAtWeekDays;
+                    chosenRadioButton = rbAtWeekDays;
                 }
-                choosedRadionButton.Checked = true;
+                chosenRadioButton.Checked = true;
             }
         }
 
@@ -1320,8 +1320,8 @@ namespace AdvancedSchedulePro
                 (currentButtonName == "pbAtMUp") || (currentButtonName == "pbAtMDown") ||
                 (currentButtonName == "pbIntervalMUp") || (currentButtonName == "pbIntervalMDown"))
             {
-                _minValue = MMIN_VALUE;
-                _maxValue = MMAX_VALUE;
+                _minValue = M_MIN_VALUE;
+                _maxValue = M_MAX_VALUE;
             }
 
             // Text that is not numeric starts again from 0, and values above the range drop to its
@@ -1382,8 +1382,8 @@ namespace AdvancedSchedulePro
             }
             if ((name == "txtMinutesAfter") || (name == "txtMinutesAt") || (name == "txtMinutesInterval"))
             {
-                minValue = MMIN_VALUE;
-                maxValue = MMAX_VALUE;
+                minValue = M_MIN_VALUE;
+                maxValue = M_MAX_VALUE;
             }
             int value;
             bool valueIsCorrect = int.TryParse(textBox.Text, out value);

@@ -397,13 +397,13 @@ namespace AdvancedSchedulePro
 			int defaultNum = 0;
 			// generate default task name
 			bool exists = false;
-			string defaluNameToCheck = DEFAULT_TASK_NAME;
+			string defaultNameToCheck = DEFAULT_TASK_NAME;
 			do
 			{
 				exists = false;
 				foreach (var existentTask in tasks)
 				{
-					if (existentTask.Name == defaluNameToCheck)
+					if (existentTask.Name == defaultNameToCheck)
 					{
 						exists = true;
 						break;
@@ -411,9 +411,9 @@ namespace AdvancedSchedulePro
 				}
 				if (!exists) break;
 				defaultNum++;
-				defaluNameToCheck = string.Format("Default ({0})", defaultNum);
+				defaultNameToCheck = string.Format("Default ({0})", defaultNum);
 			} while (exists);
-			taskName = defaluNameToCheck;
+			taskName = defaultNameToCheck;
 			return taskName;
 		}
 
@@ -432,51 +432,51 @@ namespace AdvancedSchedulePro
 			}
 			else if (e.Node.Text.ToLower() == ORGANIZER.ToLower())
 			{
-				int height = e.Node.Bounds.Y;
-				e.Graphics.DrawImage(Properties.Resources.OrganizerIcon, 2, height - 1, 16, 16);
-				e.Graphics.DrawString(ORGANIZER, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, height);
+				int top = e.Node.Bounds.Y;
+				e.Graphics.DrawImage(Properties.Resources.OrganizerIcon, 2, top - 1, 16, 16);
+				e.Graphics.DrawString(ORGANIZER, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, top);
 			}
 			else if (e.Node.Text.ToLower() == FS_CLEAN_UP.ToLower())
 			{
-				int height = e.Node.Bounds.Y;
-				e.Graphics.DrawImage(Properties.Resources.FSIcon, 2, height - 1, 16, 16);
-				e.Graphics.DrawString(FS_CLEAN_UP, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, height);
+				int top = e.Node.Bounds.Y;
+				e.Graphics.DrawImage(Properties.Resources.FSIcon, 2, top - 1, 16, 16);
+				e.Graphics.DrawString(FS_CLEAN_UP, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, top);
 			}
 			else if (e.Node.Text.ToLower() == WE_CLEAN_UP.ToLower())
 			{
-				int height = e.Node.Bounds.Y;
-				e.Graphics.DrawImage(Properties.Resources.WindowsExplorerIcon, 2, height - 1, 16, 16);
-				e.Graphics.DrawString(WE_CLEAN_UP, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, height);
+				int top = e.Node.Bounds.Y;
+				e.Graphics.DrawImage(Properties.Resources.WindowsExplorerIcon, 2, top - 1, 16, 16);
+				e.Graphics.DrawString(WE_CLEAN_UP, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, top);
 			}
 			else if (e.Node.Text.ToLower() == SYSTEM_CLEAN_UP.ToLower())
 			{
-				int height = e.Node.Bounds.Y;
-				e.Graphics.DrawImage(Properties.Resources.SystemIcon, 2, height - 1, 16, 16);
-				e.Graphics.DrawString(SYSTEM_CLEAN_UP, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, height);
+				int top = e.Node.Bounds.Y;
+				e.Graphics.DrawImage(Properties.Resources.SystemIcon, 2, top - 1, 16, 16);
+				e.Graphics.DrawString(SYSTEM_CLEAN_UP, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, top);
 			}
 			else if (e.Node.Text.ToLower() == SKYPE_CLEAN_UP.ToLower())
 			{
-				int height = e.Node.Bounds.Y;
-				e.Graphics.DrawImage(Properties.Resources.SkypeIcon, 2, height - 1, 16, 16);
-				e.Graphics.DrawString(SKYPE_CLEAN_UP, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, height);
+				int top = e.Node.Bounds.Y;
+				e.Graphics.DrawImage(Properties.Resources.SkypeIcon, 2, top - 1, 16, 16);
+				e.Graphics.DrawString(SKYPE_CLEAN_UP, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, top);
 			}
 			else if (e.Node.Text.ToLower() == IE_CLEAN_UP.ToLower())
 			{
-				int height = e.Node.Bounds.Y;
-				e.Graphics.DrawImage(Properties.Resources.IEIcon, 2, height - 1, 16, 16);
-				e.Graphics.DrawString(IE_CLEAN_UP, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, height);
+				int top = e.Node.Bounds.Y;
+				e.Graphics.DrawImage(Properties.Resources.IEIcon, 2, top - 1, 16, 16);
+				e.Graphics.DrawString(IE_CLEAN_UP, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, top);
 			}
 			else if (e.Node.Text.ToLower() == FIREFOX_CLEAN_UP.ToLower())
 			{
-				int height = e.Node.Bounds.Y;
-				e.Graphics.DrawImage(Properties.Resources.FFIcon, 2, height - 1, 16, 16);
-				e.Graphics.DrawString(FIREFOX_CLEAN_UP, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, height);
+				int top = e.Node.Bounds.Y;
+				e.Graphics.DrawImage(Properties.Resources.FFIcon, 2, top - 1, 16, 16);
+				e.Graphics.DrawString(FIREFOX_CLEAN_UP, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, top);
 			}
 			else if (e.Node.Text.ToLower() == CHROME_CLEAN_UP.ToLower())
 			{
-				int height = e.Node.Bounds.Y;
-				e.Graphics.DrawImage(Properties.Resources.GHIcon, 2, height - 1, 16, 16);
-				e.Graphics.DrawString(CHROME_CLEAN_UP, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, height);
+				int top = e.Node.Bounds.Y;
+				e.Graphics.DrawImage(Properties.Resources.GHIcon, 2, top - 1, 16, 16);
+				e.Graphics.DrawString(CHROME_CLEAN_UP, new System.Drawing.Font("Verdana", 8.0f, FontStyle.Bold), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(19, 109, 236)), 20, top);
 			}
 			else
 			{
@@ -527,10 +527,10 @@ namespace AdvancedSchedulePro
 					var nodes = GetActionNodesByCategories(new string[] { FS_CLEAN_UP, WE_CLEAN_UP, SYSTEM_CLEAN_UP, SKYPE_CLEAN_UP, IE_CLEAN_UP, FIREFOX_CLEAN_UP, CHROME_CLEAN_UP });
 					// Power and organizer leaves stay disabled while at least one clean-up leaf is
 					// checked anywhere.
-					bool c = GetNodeChecked(nodes);
+					bool cleanUpChecked = GetNodeChecked(nodes);
 
-					var nodes2 = GetActionNodesByCategories(new string[] { POWER_ACTIONS, ORGANIZER });
-					SetNodesEnabled(nodes2, !c);
+					var powerAndOrganizerNodes = GetActionNodesByCategories(new string[] { POWER_ACTIONS, ORGANIZER });
+					SetNodesEnabled(powerAndOrganizerNodes, !cleanUpChecked);
 				}
 			}
 		}
@@ -562,21 +562,21 @@ namespace AdvancedSchedulePro
 		/// </summary>
 		private void tvwActions_BeforeSelect(object sender, TreeViewCancelEventArgs e)
 		{
-			bool e2 = GetNodeEnabled(e.Node);
-			e.Cancel = !e2;
+			bool enabled = GetNodeEnabled(e.Node);
+			e.Cancel = !enabled;
 		}
 
 		private void tvwActions_BeforeCheck(object sender, TreeViewCancelEventArgs e)
 		{
-			bool e2 = GetNodeEnabled(e.Node);
-			e.Cancel = !e2;
+			bool enabled = GetNodeEnabled(e.Node);
+			e.Cancel = !enabled;
 
 			// Checked still holds the old value here, so the warning fires only when the node is
 			// about to become checked, and only after load.
-			bool chechWipeFreeSpace = e.Node.Parent != null && e.Node.Text.ToLower() == "Wipe free space".ToLower();
+			bool checkWipeFreeSpace = e.Node.Parent != null && e.Node.Text.ToLower() == "Wipe free space".ToLower();
 			if (_onLoadPerformed)
 			{
-				if (chechWipeFreeSpace && !e.Node.Checked)
+				if (checkWipeFreeSpace && !e.Node.Checked)
 				{
 					MessageBox.Show(string.Format("\"Wipe free space\" option will significantly increase the cleaning time.\r\nWe recommend to disable this option for normal usage", Environment.NewLine), "PC Cleanup Scheduler", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				}

@@ -501,8 +501,8 @@ namespace AdvancedSchedulePro
             int maxval = 0;
 
             TextBox textBox = (TextBox) sender;
-            string testName = textBox.Name;
-            if (testName == "txtPassesNumber")
+            string textBoxName = textBox.Name;
+            if (textBoxName == "txtPassesNumber")
             {
                 minval = PASSES_MIN_VALUE;
                 maxval = PASSES_MAX_VALUE;

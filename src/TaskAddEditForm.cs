@@ -166,7 +166,7 @@ namespace AdvancedSchedulePro
         /// <summary>
         /// Matches the exact runtime type, so a subclass of actionType does not count.
         /// </summary>
-        private bool CheckForSecifiedAction(Type actionType)
+        private bool CheckForSpecifiedAction(Type actionType)
         {
             bool result = false;
             List<ActionBase> actionsList = _stepSelectControl.ChoosedActions;
@@ -193,15 +193,15 @@ namespace AdvancedSchedulePro
             do
             {
                 result++;
-                if (result == 1 && !CheckForSecifiedAction(typeof(AlarmClockAction)))
+                if (result == 1 && !CheckForSpecifiedAction(typeof(AlarmClockAction)))
                 {
                     continue;
                 }
-                if (result == 2 && !CheckForSecifiedAction(typeof(FSWipeFilesAction)))
+                if (result == 2 && !CheckForSpecifiedAction(typeof(FSWipeFilesAction)))
                 {
                     continue;
                 }
-                if (result == 3 && !CheckForSecifiedAction(typeof(FSWipeFreeSpaceAction)))
+                if (result == 3 && !CheckForSpecifiedAction(typeof(FSWipeFreeSpaceAction)))
                 {
                     continue;
                 }
@@ -222,15 +222,15 @@ namespace AdvancedSchedulePro
             do
             {
                 result--;
-                if (result == 1 && !CheckForSecifiedAction(typeof(AlarmClockAction)))
+                if (result == 1 && !CheckForSpecifiedAction(typeof(AlarmClockAction)))
                 {
                     continue;
                 }
-                if (result == 2 && !CheckForSecifiedAction(typeof(FSWipeFilesAction)))
+                if (result == 2 && !CheckForSpecifiedAction(typeof(FSWipeFilesAction)))
                 {
                     continue;
                 }
-                if (result == 3 && !CheckForSecifiedAction(typeof(FSWipeFreeSpaceAction)))
+                if (result == 3 && !CheckForSpecifiedAction(typeof(FSWipeFreeSpaceAction)))
                 {
                     continue;
                 }

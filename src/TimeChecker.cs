@@ -177,12 +177,12 @@ namespace AdvancedSchedulePro
         /// minute and falls on a chosen weekday. After a recent run, a slot within 90 seconds is
         /// kept only if no later match is found. Returns null when nothing matches.
         /// </summary>
-        private static DateTime? EvaluateNextWeekDateExact(List<DayOfWeek> weekDays, int hValueExact, int mMValueExact, bool isAlreadyExecuted)
+        private static DateTime? EvaluateNextWeekDateExact(List<DayOfWeek> weekDays, int hValueExact, int mValueExact, bool isAlreadyExecuted)
         {
             DateTime? result = null;
             DateTime now = DateTime.Now;
             DateTime nowRounded = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, 0);
-            DateTime execDate = new DateTime(nowRounded.Year, nowRounded.Month, nowRounded.Day, hValueExact, mMValueExact, 0);
+            DateTime execDate = new DateTime(nowRounded.Year, nowRounded.Month, nowRounded.Day, hValueExact, mValueExact, 0);
             for (int i = 0; i <= 7; i++)
             {
                 if (execDate >= nowRounded && weekDays.Contains(execDate.DayOfWeek))

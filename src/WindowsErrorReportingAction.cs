@@ -21,12 +21,12 @@ public class WindowsErrorReportingAction : ActionBase
 		bool retVal = false;
 		try
 		{
-			string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-			string path2 = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+			string programDataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+			string localAppDataPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
 			// Only *.wer files are removed, first under ProgramData and then under local AppData.
 			// If the first call throws, the second folder is skipped and the result stays false.
-			CommonUtils.EmptyFolderRecursiveWithPattern(path, "*.wer");
-			CommonUtils.EmptyFolderRecursiveWithPattern(path2, "*.wer");
+			CommonUtils.EmptyFolderRecursiveWithPattern(programDataPath, "*.wer");
+			CommonUtils.EmptyFolderRecursiveWithPattern(localAppDataPath, "*.wer");
 			retVal = true;
 		}
 		catch

@@ -34,12 +34,12 @@ namespace AdvancedSchedulePro
 					// Open a FileStream to the file
 					inputStream = new FileStream( filename, FileMode.Open );
 
-					int zTotalWrites = 0;
+					int totalWrites = 0;
 
 					// Each pass rewinds and writes whole 512-byte blocks. A 1000-byte file gets
 					// two blocks, 1024 bytes, per pass. With timesToWrite at zero or below, the
 					// file goes straight to truncation.
-					for ( zTotalWrites = 0; zTotalWrites < timesToWrite; zTotalWrites++ )
+					for ( totalWrites = 0; totalWrites < timesToWrite; totalWrites++ )
 					{
 						// Go to the beginning of the stream
 						inputStream.Position = 0;
