@@ -53,7 +53,7 @@ namespace AdvancedSchedulePro
                 throw new Exception("Incorrect drive name");
             }
 
-            ProcessStartInfo startInfo = new ProcessStartInfo("cipher", string.Format(@"/w:{0}", drive.ToString()));
+            ProcessStartInfo startInfo = new ProcessStartInfo("cipher", string.Format(@"/w:{0}", drive));
             startInfo.UseShellExecute = false;
             startInfo.WindowStyle = ProcessWindowStyle.Hidden;
             startInfo.CreateNoWindow = true;

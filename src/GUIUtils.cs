@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO;
 using Microsoft.Win32;
 
 namespace AdvancedSchedulePro
@@ -102,10 +101,6 @@ namespace AdvancedSchedulePro
 				// draw the background image from right position
 				graph.DrawImage( sourceImg, 0, 0, rcPosition, GraphicsUnit.Pixel);
 				graph.Dispose();
-				// creating a memorystream
-				MemoryStream ms = new MemoryStream();
-				// saving your new image
-				img.Save( ms, System.Drawing.Imaging.ImageFormat.Png );	
 				result = img;
 			}				
 			return result;

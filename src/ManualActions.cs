@@ -438,8 +438,8 @@ namespace AdvancedSchedulePro
                     if (hasNewVersion && _isExternalRequest)
                     {
                         NewVersionAvailableForm newVersionForm = new NewVersionAvailableForm();
-                        newVersionForm.CurrentVersion = 1.8.ToString(new NumberFormatInfo() { NumberDecimalSeparator = NUMBER_DECIMAL_SEPARATOR });
-                        newVersionForm.NewVersion = result.ToString();
+                        newVersionForm.CurrentVersion = 1.8.ToString(_numberFormatInfo);
+                        newVersionForm.NewVersion = result;
                         DialogResult res = newVersionForm.ShowDialog();
                         if (res == DialogResult.Yes)
                         {

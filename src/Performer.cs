@@ -114,8 +114,7 @@ namespace AdvancedSchedulePro
                             // Notify that the task is finished
                             if (handler != null)
                             {
-                                TaskState taskState = TaskState.FINISHED;
-                                handler(this, new TasksExecutionEventArgs(task, taskState));
+                                handler(this, new TasksExecutionEventArgs(task, TaskState.FINISHED));
                             }
                         }
                     }

@@ -29,8 +29,7 @@ namespace AdvancedSchedulePro
 			// actual stand by implementation
 			Application.SetSuspendState( PowerState.Suspend, true, true );
 
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		#endregion
