@@ -107,7 +107,7 @@ namespace AdvancedSchedulePro
 
                     // Cell values must follow the column order. The time cell stays "-" until
                     // RefreshTasksTimeStatus fills it.
-                    row.CreateCells(this.grdTasksList, Properties.Resources.ActionIcon, task.Name, isActive, "-", executionStep);
+                    row.CreateCells(this.grdTasksList, Properties.Resources.ActionIcon, task.Name, isActive, DEFAULT_GRID_PARAM, executionStep);
                     row.Tag = task;
 
                     this.grdTasksList.Rows.Add(row);
@@ -142,7 +142,7 @@ namespace AdvancedSchedulePro
                     if (task.IsActive)
                         break;
 
-                    row.Cells[3].Value = "-";
+                    row.Cells[3].Value = DEFAULT_GRID_PARAM;
                     
                     break;
                 }
@@ -224,7 +224,7 @@ namespace AdvancedSchedulePro
                         }
                         else
                         {
-                            selectedRow.Cells[3].Value = "-";
+                            selectedRow.Cells[3].Value = DEFAULT_GRID_PARAM;
                         }
                     }
 
@@ -324,7 +324,7 @@ namespace AdvancedSchedulePro
         {
             // Stays "-" when the task is inactive, has no next date, or its next date is not after
             // now.
-            time = "-";
+            time = DEFAULT_GRID_PARAM;
             DateTime now = DateTime.Now;
 
             if (task.IsActive)
@@ -378,7 +378,7 @@ namespace AdvancedSchedulePro
                     }
                     else
                     {
-                        row.Cells[3].Value = "-";
+                        row.Cells[3].Value = DEFAULT_GRID_PARAM;
                     }
                 }
 
@@ -410,7 +410,7 @@ namespace AdvancedSchedulePro
                     break;
 
                 case TaskExecutionStep.Default:
-                    executionStepStr = "-";
+                    executionStepStr = DEFAULT_GRID_PARAM;
                     break;
 
                 case TaskExecutionStep.Skipped:
